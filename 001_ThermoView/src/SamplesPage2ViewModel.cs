@@ -1,0 +1,81 @@
+using System;
+using System.Collections.ObjectModel;
+using ImageSource = Xamarin.Forms.ImageSource;
+using XLabs.Ioc;
+using Application = Xamarin.Forms.Application;
+using Task = System.Threading.Tasks.Task;
+
+namespace ThermoView
+{
+    /// <summary>
+    /// Sample gallery whose first entry, when a previous session image path is stored, is a
+    /// "continue" tile built from that image.
+    /// </summary>
+    public class SamplesPage2ViewModel : SamplesPageViewModel
+    {
+        private ObservableCollection<Sample> samples_i;
+
+        public override void Invalidate()
+        {
+            // The three built-in samples plus the continuation tile make four, so the count check
+            // keeps repeated Invalidate calls from adding more than one continuation tile.
+            if (Application.Current.Properties.ContainsKey("imagesourcepath") && samples_i.Count < 4)
+            {
+                samples_i.Insert(0, new Sample()
+                {
+                    Title = "Continue with your last session",
+                    Background = this.GetCroppedImage(),
+                    Continuation = true
+                });
+            }
+            // Assigning the same collection instance is passed through SetProperty, which may
+            // raise no change notification; the insert above notifies through the
+            // ObservableCollection itself.
+            this.Sources = samples_i;
+        }
+            
+        public SamplesPage2ViewModel()
+            : base()
+        {
+            this.samples_i = new ObservableCollection<Sample>() { 
+                new Sample{ 
+                    Title = "Otisis" , 
+                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.b1.png"),
+                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.b_otitis.png")
+                },
+                new Sample{ 
+                    Title = "Sinusitis" , 
+                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.b2.png"),
+                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.b_sinusitis.png")
+                },
+                new Sample{ 
+                    Title = "Laringitis" , 
+                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.b3.png"),
+                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.b_laringitis.png")
+                }
+            };
+
+            // The constructor adds the continuation tile itself, so Invalidate's count check then
+            // finds four items and adds nothing.
+            if (Application.Current.Properties.ContainsKey("imagesourcepath"))
+            {
+                samples_i.Insert(0, new Sample()
+                {
+                    Title = "Continue with your last session",
+                    Background = this.GetCroppedImage(),
+                    Continuation = true
+                });
+            }
+
+        }
+
+        public ObservableCollection<Sample> Sources
+        {
+            get { return this.samples_i; }
+            set
+            {
+                SetProperty(ref samples_i, value);
+            }
+        }
+    }
+}

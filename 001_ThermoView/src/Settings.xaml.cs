@@ -1,0 +1,68 @@
+namespace ThermoView
+{
+    using System.Collections.Generic;
+    using XLabs.Forms.Controls;
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
+
+    public partial class Settings : ContentPage
+    {
+        /// <summary>
+        /// Kept as a field so OnDisappearing can read the selection after the page is built.
+        /// </summary>
+        private readonly ButtonGroup buttonGroupTempUnits;
+
+        public Settings()
+        {
+            this.InitializeComponent();
+            // Item order defines the stored value: index 0 is Celsius and index 1 is Fahrenheit,
+            // so reordering the list changes what saved settings mean.
+            var citiesToSelect = new List<string> { " Celsius ", "Farenheit" };
+
+            this.buttonGroupTempUnits = new ButtonGroup
+                                            {
+                                                Rounded = true,
+                                                IsNumber = false,
+                                                ViewBackgroundColor = Color.White,
+                                                BackgroundColor = Color.Silver,
+                                                TextColor = Color.White,
+                                                BorderColor = Color.White,
+                                                OutlineColor = Color.Black,
+                                                SelectedBackgroundColor = Color.Silver,
+                                                SelectedTextColor = Color.Black,
+                                                SelectedBorderColor = Color.Black,
+                                                SelectedFrameBackgroundColor =
+                                                    Device.OnPlatform(Color.White, Color.White, Color.White),
+                                                SelectedIndex = 0,
+                                                HorizontalOptions =
+                                                    LayoutOptions.FillAndExpand,
+                                                VerticalOptions =
+                                                    LayoutOptions.Center,
+                                                Padding =
+                                                    new Thickness(5, 5),
+                                                Font = Device.OnPlatform(
+                                                    Font.
+                                                        OfSize("HelveticaNeue-Light", NamedSize.Medium),
+                                                    Font.OfSize("Roboto Light", NamedSize.Medium),
+                                                    Font.OfSize(
+                                                        "Segoe WP Light",
+                                                        NamedSize.Medium)),
+                                                Items =
+                                                    citiesToSelect
+                                            };
+            // tUnits is the container declared in XAML; it exists only after InitializeComponent.
+            this.tUnits.Children.Add(this.buttonGroupTempUnits);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            // Stores the selected index as an int under "tempUnits"; readers of this key must
+            // expect an int.
+            Application.Current.Properties["tempUnits"] = this.buttonGroupTempUnits.SelectedIndex;
+            // Blocks on the save so the property is written before the page is gone; this waits on
+            // the calling thread.
+            Application.Current.SavePropertiesAsync().Wait();
+        }
+    }
+}
