@@ -2,6 +2,8 @@ using System;
 using MR.Gestures;
 using XLabs.Ioc;
 using Xamarin.Forms;
+using ContentView = Xamarin.Forms.ContentView;
+using AbsoluteLayout = Xamarin.Forms.AbsoluteLayout;
 using Image = MR.Gestures.Image;
 
 namespace ThermoView

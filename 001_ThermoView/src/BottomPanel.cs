@@ -2,6 +2,8 @@ using MR.Gestures;
 using System;
 using Thermalfield;
 using Xamarin.Forms;
+using ContentView = Xamarin.Forms.ContentView;
+using AbsoluteLayout = Xamarin.Forms.AbsoluteLayout;
 using Image = MR.Gestures.Image;
 
 namespace ThermoView

@@ -1,5 +1,4 @@
 using System;
-using PCL.Helpers;
 using Xamarin.Forms;
 
 namespace ThermoView
@@ -70,6 +69,8 @@ namespace ThermoView
                 // A binding context of another type makes model null, and the next line then
                 // throws.
                 var model = BindingContext as GridOverImageRelativeLayoutBaseViewModel;
+                model.ControlWidth = (int) width;
+                model.ControlHeight = (int) height;
                 if (model.GridToParentScale != 0)
                     model.GridCellSize = (int) (model.GridToParentScale*Math.Min(width, height));
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using PCL.Helpers;
 using XLabs.Forms.Mvvm;
 using XLabs.Ioc;
 using Xamarin.Forms;

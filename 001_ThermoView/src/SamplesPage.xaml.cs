@@ -1,13 +1,9 @@
 using System;
-using Thermalfield.Native;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ThermoView.Core;
 using Thermalfield;
 using Robotics.Mobile.Core.Bluetooth.LE;
-using ThermoView.Droid.Core;
 using Xamarin;
-using ThermoView.Properties;
 using XLabs.Forms;
 using XLabs.Forms.Mvvm;
 using System.Threading.Tasks;

@@ -57,9 +57,8 @@ namespace ThermoView
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            // Stores the selected index as an int under "tempUnits"; readers of this key must
-            // expect an int.
-            Application.Current.Properties["tempUnits"] = this.buttonGroupTempUnits.SelectedIndex;
+            // Stores the selected index as a uint under "tempUnits", the type its readers unbox.
+            Application.Current.Properties["tempUnits"] = (uint)this.buttonGroupTempUnits.SelectedIndex;
             // Blocks on the save so the property is written before the page is gone; this waits on
             // the calling thread.
             Application.Current.SavePropertiesAsync().Wait();

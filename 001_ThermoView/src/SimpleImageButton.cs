@@ -2,6 +2,8 @@ using System.Windows.Input;
 using MR.Gestures;
 using XLabs.Ioc;
 using Xamarin.Forms;
+using ContentView = Xamarin.Forms.ContentView;
+using AbsoluteLayout = Xamarin.Forms.AbsoluteLayout;
 using Image = MR.Gestures.Image;
 using Label = MR.Gestures.Label;
 

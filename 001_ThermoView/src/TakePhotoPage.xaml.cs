@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ThermoView.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin;

@@ -1,5 +1,4 @@
 using Thermalfield;
-using XLabs.Forms.Behaviors;
 
 namespace ThermoView
 {

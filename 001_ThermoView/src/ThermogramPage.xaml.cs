@@ -5,6 +5,7 @@ using MR.Gestures;
 using Thermalfield;
 using Robotics.Mobile.Core.Bluetooth.LE;
 using Xamarin.Forms;
+using Label = Xamarin.Forms.Label;
 using XLabs.Ioc;
 using XLabs.Platform.Services;
 using XLabs.Platform.Device;
@@ -31,7 +32,7 @@ namespace ThermoView
             UnderlyingImage.BindingContext = viewModel;
             thermogramm = new Xamarin.Forms.Image();
             thermogramm.SetBinding(Xamarin.Forms.Image.SourceProperty,"ImageSource");
-            SetBinding(RenderHistoryProperty, "RenderHistory");
+            this.SetBinding(RenderHistoryProperty, "RenderHistory");
 
             bottomPanel.OnBackClicked += OnBackClicked;
             SmileImg.Down += ShowSmileMessage;

@@ -349,11 +349,11 @@ namespace ThermoView
                 maxSeries.Title = "Max temperature";
                 maxSeries.FontSize = 10;
                 maxSeries.ItemsSource = maxsources;
-                maxSeries.Smooth = false;
+                maxSeries.InterpolationAlgorithm = null;
                 avgSeries.Title = "Avg temperature";
                 avgSeries.FontSize = 10;
                 avgSeries.ItemsSource = avgsources;
-                avgSeries.Smooth = true;
+                avgSeries.InterpolationAlgorithm = InterpolationAlgorithms.CanonicalSpline;
 
                 plotModel.Series.Add(maxSeries);
                 plotModel.Series.Add(avgSeries);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PCL.Helpers;
 using Xamarin.Forms;
 
 namespace ThermoView.Controls

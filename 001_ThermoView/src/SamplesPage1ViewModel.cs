@@ -1,0 +1,36 @@
+using System.Collections.ObjectModel;
+using ImageSource = Xamarin.Forms.ImageSource;
+
+namespace ThermoView
+{
+    /// <summary>
+    /// The adults' sample gallery: the kids' gallery with the adults' pictures, keeping the same
+    /// "continue" tile when a previous session image path is stored.
+    /// </summary>
+    public class SamplesPage1ViewModel : SamplesPage2ViewModel
+    {
+        public SamplesPage1ViewModel()
+        {
+            this.Sources = new ObservableCollection<Sample>() {
+                new Sample{
+                    Title = "Otitis" ,
+                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.a1.png"),
+                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.otitis.png")
+                },
+                new Sample{
+                    Title = "Sinusitis" ,
+                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.a2.png"),
+                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.sinusitis.png")
+                },
+                new Sample{
+                    Title = "Laringitis" ,
+                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.a3.png"),
+                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.laringitis.png")
+                }
+            };
+
+            // Adds the continuation tile when a session is stored, as the kids' gallery does.
+            this.Invalidate();
+        }
+    }
+}
