@@ -94,7 +94,7 @@ namespace ThermoView.Controls
 			var ioc = new SimpleContainer();
 			var app = new XFormsAppDroid();
 			app.Init(this, true);
-			ioc.Register<IDevice>(t => AndroidDevice.CurrentDevice)
+			ioc.Register<XLabs.Platform.Device.IDevice>(t => AndroidDevice.CurrentDevice)
 			   .Register<IMediaPicker, MediaPicker>()
 			 	.Register<IDependencyContainer>(ioc)
 				.Register<IXFormsApp>(app)

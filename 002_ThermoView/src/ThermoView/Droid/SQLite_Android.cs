@@ -1,4 +1,4 @@
-using ThermogramViewModel;
+using static ThermoView.ThermogramViewModel;
 using System.IO;
 
 
