@@ -179,13 +179,14 @@ namespace Xamarin.Forms.Platform.Android
 
         private void OnDescendantAdded(object sender, ElementEventArgs e) => Attach(e.Element);
 
-        /// <summary>As a renderer does for each element it shows.</summary>
+        /// <summary>As a renderer does for each element it shows; the children first, so that an element is
+        /// laid out (its OnSizeAllocated) only once its whole tree is attached, as on the phone.</summary>
         private static void Attach(Element element)
         {
-            if (element is VisualElement visualElement)
-                visualElement.IsPlatformEnabled = true;
             foreach (var child in element.LogicalChildren.ToList())
                 Attach(child);
+            if (element is VisualElement visualElement)
+                visualElement.IsPlatformEnabled = true;
         }
 
         Task INavigation.PushModalAsync(Page modal) => ((INavigation)this).PushModalAsync(modal, true);

@@ -1,0 +1,267 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Share.Forms.Plugin.Droid;
+using SkiaSharp;
+using ThermoView.Droid;
+using Xamarin;
+using Xamarin.Forms;
+using XLabs.Forms.Controls;
+using XLabs.Ioc;
+using Xunit;
+
+namespace ThermoView.Tests
+{
+    /// <summary>One test a job, each from the start (SplashActivity) on a fresh stand-in phone.</summary>
+    public class JobTests
+    {
+        static readonly double[] Readings = { 36.1, 36.2, 36.3, 36.4, 36.5, 36.6, 36.7, 36.8, 36.9 };
+
+        static string[] Shown(double[] readings) => readings.Select(r => r.ToString("F1")).ToArray();
+
+        static TabbedPage Tabs(AppDriver app) => app.Do(() => (TabbedPage)app.Instrumentation.CurrentPage);
+
+        static bool ForwardEnabled(AppDriver app) => app.Do(() => (bool)app.Page.FindByName<BottomPanel>("bottomPanel").GetValue(BottomPanel.ForwardEnabledProperty));
+
+        [Fact]
+        public void Job1_StartShowsTheTabsAndRegistersTheHeadsServices()
+        {
+            using (var app = new AppDriver())
+            {
+                var tabs = Tabs(app);
+                Assert.Equal("Smart Thermometer", tabs.Title);
+                Assert.Equal(new[] { "KIDS", "ADULTS", "DEMO" }, app.Do(() => tabs.Children.Select(t => t.Title).ToArray()));
+                Assert.IsType<CaveBirdLabs.Forms.CxPagedCarouselPage>(tabs.Children[2]);
+                Assert.IsType<Android_ImageConverter>(Resolver.Resolve<IImageConverter>());
+                Assert.IsType<Android_ShareImplementation>(Resolver.Resolve<IShare>());
+                Assert.IsType<SQLite_Android>(Resolver.Resolve<ThermogramViewModel.ISQLite>());
+            }
+        }
+
+        [Fact]
+        public void Job2_ThermometerReadingsFillTheGrid()
+        {
+            var readings = string.Join(",", Readings.Select(r => r.ToString(CultureInfo.InvariantCulture)));
+            using (var app = new AppDriver(thermometer: readings))
+            {
+                // The scan ends after its window; then the thermometer is connected.
+                Thread.Sleep(2600);
+                app.Instrumentation.WaitForIdleSync();
+                Assert.NotNull(Controls.App.Characteristic);
+
+                app.ToMeasuringPage();
+                Thread.Sleep(2000);
+                app.Instrumentation.WaitForIdleSync();
+                Assert.Equal(Shown(Readings), app.Labels());
+                Assert.True(ForwardEnabled(app));
+            }
+        }
+
+        [Fact]
+        public void Job3_KidsAskOnceForReportsConsent()
+        {
+            var device = Directory.CreateTempSubdirectory("thermoview-device").FullName;
+            using (var app = new AppDriver(device: device))
+            {
+                var popup = Assert.IsType<ConfirmPopup>(app.Popup);
+                Assert.True(Insights.DisableCollection);
+                app.Touch(app.Do(() => popup.FindByName<MR.Gestures.Label>("OK")));
+                Assert.Null(app.Popup);
+                Assert.Equal(true, app.Property("reportsEnabled"));
+                Assert.False(Insights.DisableCollection);
+            }
+            using (var app = new AppDriver(device: device))
+            {
+                Assert.Null(app.Popup);
+                Assert.False(Insights.DisableCollection);
+            }
+            Directory.Delete(device, true);
+        }
+
+        [Fact]
+        public void Job4_GalleriesOfferTheSamplesAndTheLastSession()
+        {
+            var device = Directory.CreateTempSubdirectory("thermoview-device").FullName;
+            using (var app = new AppDriver(device: device))
+            {
+                Func<string[]> titles = () => app.Do(() => app.All<ListView>().Single().ItemsSource.Cast<Sample>().Select(s => s.Title).ToArray());
+                Assert.Equal(new[] { "Otisis", "Sinusitis", "Laringitis" }, titles());
+                app.Do(() => Tabs(app).CurrentPage = Tabs(app).Children[1]);
+                Assert.Equal(new[] { "Otitis", "Sinusitis", "Laringitis" }, titles());
+                app.Do(() => Tabs(app).CurrentPage = Tabs(app).Children[0]);
+                app.ToMeasuringPage();
+            }
+            using (var app = new AppDriver(device: device))
+            {
+                var list = app.All<ListView>().Single();
+                var first = app.Do(() => list.ItemsSource.Cast<Sample>().First());
+                Assert.True(first.Continuation);
+                Assert.Equal("Continue with your last session", first.Title);
+                app.TapRow(list, 0);
+                Assert.IsType<AquireTemperaturesPage>(app.Page);
+            }
+            Directory.Delete(device, true);
+        }
+
+        [Fact]
+        public void Job5_FahrenheitSettingIsStoredAndUsedBySelector()
+        {
+            using (var app = new AppDriver())
+            {
+                app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Settings")).SendClicked());
+                Assert.IsType<Settings>(app.Page);
+                app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Farenheit")).SendClicked());
+                app.Back();
+                Assert.Equal(1u, app.Property("tempUnits"));
+
+                app.ToMeasuringPage();
+                var whole = app.Do(() => app.All<TemperatureSelector>().Single().FindByName<ListView>("TemperatureValueSelector").ItemsSource.Cast<TemperatureValue>().Select(v => (int)v.Celsius).ToArray());
+                Assert.Equal(Enumerable.Range(82, 18), whole);
+                app.Pick(98.6);
+                Assert.Equal("37.0", app.Labels()[0]);
+                foreach (var reading in Readings.Skip(1))
+                    app.Pick(ConvertTemp.ConvertCelsiusToFahrenheit(reading));
+            }
+        }
+
+        [Fact]
+        public void Job6_PhotoPageTakesTheGallerysNewestPhoto()
+        {
+            using (var app = new AppDriver())
+            {
+                app.TapRow(app.All<ListView>().Single(), 0);
+                var photoPage = Assert.IsType<TakePhotoPage>(app.Page);
+                var model = (TakePhotoViewModel)photoPage.BindingContext;
+                Func<bool> select = () => app.Do(() => { photoPage.FindByName<SimpleImageButton>("SelectPhotoButton").ItemSelectedCommand.Execute(null); return true; });
+
+                select();
+                Assert.Contains("gallery is empty", model.Status);
+                Assert.False(ForwardEnabled(app));
+
+                app.PhotoInGallery();
+                var newest = app.PhotoInGallery();
+                select();
+                Assert.NotNull(model.ImageSource);
+                Assert.True(ForwardEnabled(app));
+                app.Forward();
+                var grid = Assert.IsType<SetupGridOverPhotoViewModel>(app.Page.BindingContext).GridOverImageRelativeLayoutViewModel;
+                Assert.Equal(newest, grid.TemplateImagePath);
+
+                // Leaving the grid page stores the session: going forward again asks first.
+                app.Back();
+                app.Forward();
+                Assert.Same(photoPage, app.Page);
+                Assert.IsType<ConfirmPopup>(app.Popup);
+            }
+        }
+
+        [Fact]
+        public void Job7_GridSetupSizesTheCellsAndStoresTheGrid()
+        {
+            using (var app = new AppDriver())
+            {
+                app.PhotoInGallery();
+                app.TapRow(app.All<ListView>().Single(), 0);
+                app.Do(() => app.Page.FindByName<SimpleImageButton>("SelectPhotoButton").ItemSelectedCommand.Execute(null));
+                app.Forward();
+                var model = (SetupGridOverPhotoViewModel)app.Page.BindingContext;
+                app.Do(() => app.Page.FindByName<ExtendedSlider>("slider").Value = 10);
+                Assert.True(model.Width > 0 && model.Height > 0);
+                var cellSize = (int)Math.Round(35 + 10 * Math.Min(model.Height, model.Width) / 50d / 3d);
+                Assert.Equal(cellSize, model.GridOverImageRelativeLayoutViewModel.GridCellSize);
+
+                app.Forward();
+                Assert.IsType<AquireTemperaturesPage>(app.Page);
+                Assert.Equal(cellSize, app.Property("gridCellSize"));
+                var scale = (double)app.Property("gridToParentScale");
+                Assert.True(scale > 0 && !double.IsInfinity(scale));
+            }
+        }
+
+        [Fact]
+        public void Job8_NinePicksFillTheGridAndSwitchToFahrenheit()
+        {
+            using (var app = new AppDriver())
+            {
+                app.ToMeasuringPage();
+                Assert.False(ForwardEnabled(app));
+                foreach (var reading in Readings)
+                    app.Pick(reading);
+                Assert.Equal(Shown(Readings), app.Labels());
+                Assert.True(ForwardEnabled(app));
+
+                var cf = app.All<CFSwitcher>().Single();
+                app.Do(() => ((MR.Gestures.Image)cf.Content).OnTapped(new MR.Gestures.TapEventArgs()));
+                Assert.Equal(Readings.Select(r => ConvertTemp.ConvertCelsiusToFahrenheit((float)r).ToString("F1")), app.Labels());
+            }
+        }
+
+        [Fact]
+        public void Job9_ResultsShowTheHeatMapComparisonShareAndHome()
+        {
+            using (var app = new AppDriver())
+            {
+                app.ToMeasuringPage();
+                var first = new[] { 36.0, 36.0, 36.0, 36.0, 37.0, 36.0, 36.0, 36.0, 36.0 };
+                foreach (var reading in first)
+                    app.Pick(reading);
+                app.Forward();
+                var results = Assert.IsType<ThermogramViewModel>(app.Page.BindingContext);
+                var points = (System.Collections.Generic.List<Tuple<double, double>>)app.Property("gridcoordinates");
+                using (var map = SKBitmap.Decode(((StreamImageSource)results.ImageSource).Stream(CancellationToken.None).Result))
+                {
+                    var side = (int)Math.Abs(points[0].Item1 - points[8].Item1) + 30;
+                    Assert.Equal((side, side), (map.Width, map.Height));
+                    var centre = map.GetPixel((int)(points[4].Item1 - points[0].Item1) + 15, (int)(points[4].Item2 - points[0].Item2) + 15);
+                    Assert.Equal((255, 0, 0, 128), (centre.Red, centre.Green, centre.Blue, centre.Alpha));
+                    Assert.NotEqual(255, map.GetPixel(15, 15).Red);
+                }
+                Assert.Contains("T max=37.00", results.ThermoInfo);
+                Assert.False(results.RenderHistory);
+
+                // Measure again (the stripe): the second session is compared with the first.
+                app.Do(() => app.Page.FindByName<Stripe>("DynamicInfo").buttonSample.OnDown(new MR.Gestures.DownUpEventArgs()));
+                foreach (var reading in first.Select(r => r + 0.5))
+                    app.Pick(reading);
+                app.Forward();
+                var second = (ThermogramViewModel)app.Page.BindingContext;
+                Assert.Equal("T max increased by 0.5 \n T avg increased by 0.5 ", second.DynamicInfo);
+                Assert.True(second.RenderHistory);
+                Assert.Equal(2, ((OxyPlot.PlotModel)second.BarModel).Series.Count);
+
+                var output = new StringWriter();
+                var console = Console.Out;
+                Console.SetOut(output);
+                try { app.Touch(app.PanelButtons()[4]); }
+                finally { Console.SetOut(console); }
+                Assert.True(File.Exists(Path.Combine(app.Device, "sdcard", "shareFile.png")));
+                Assert.Contains("android.intent.action.SEND", output.ToString());
+
+                app.Touch(app.PanelButtons()[0]);
+                Assert.IsType<SamplesPage>(app.Page);
+                Assert.Null(app.Property("temperatures"));
+            }
+        }
+
+        [Fact]
+        public void Job10_DemoPagesShowFourSamplesThatTurnOnTap()
+        {
+            using (var app = new AppDriver())
+            {
+                var carousel = app.Do(() => (CarouselPage)Tabs(app).Children[2]);
+                Func<Page, string[]> captions = page => app.Do(() => AppDriver.Descendants(page).OfType<StaticImageButton>().Select(b => b.FindByName<XLabs.Forms.Controls.ImageButton>("imageButton1").Text).ToArray());
+                Assert.Equal(new[] { "Adult otitis", "Kids otitis", "Adult laringitis", "Kids laringitis" }, captions(carousel.Children[0]));
+                Assert.Equal(new[] { "Adult sinusitis", "Kids sinusitis", "Knee arthritis", "Adult mastitis" }, captions(carousel.Children[1]));
+
+                var tile = app.Do(() => carousel.Children[0].FindByName<StaticImageButton>("sample00"));
+                Func<string> tap = () => app.Do(() => { tile.OnTapped(new MR.Gestures.TapEventArgs()); return tile.SourcesForImage; });
+                Assert.Equal("ThermoView.Resources.drawable.otitis.png", app.Do(() => tile.SourcesForImage));
+                Assert.Equal("ThermoView.Resources.drawable.otitis_p.png", tap());
+                Assert.Equal("ThermoView.Resources.drawable.otitis_t.png", tap());
+                Assert.Equal("ThermoView.Resources.drawable.otitis.png", tap());
+            }
+        }
+    }
+}
