@@ -51,6 +51,13 @@ namespace ThermoView.Tests
 
         public void Do(Action action) => Do(() => { action(); return 0; });
 
+        /// <summary>Waits (at most ten seconds) for work the app handed to other threads.</summary>
+        public void Until(Func<bool> condition)
+        {
+            for (var tries = 0; tries < 200 && !Do(condition); tries++)
+                System.Threading.Thread.Sleep(50);
+        }
+
         /// <summary>The innermost page on screen (a tab's page, a pushed page, a modal page).</summary>
         public Page Page => Instrumentation.PagesOnScreen.Last();
 

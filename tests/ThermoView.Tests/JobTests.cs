@@ -52,8 +52,7 @@ namespace ThermoView.Tests
                 Assert.NotNull(Controls.App.Characteristic);
 
                 app.ToMeasuringPage();
-                Thread.Sleep(2000);
-                app.Instrumentation.WaitForIdleSync();
+                app.Until(() => ForwardEnabled(app));
                 Assert.Equal(Shown(Readings), app.Labels());
                 Assert.True(ForwardEnabled(app));
             }
@@ -140,7 +139,7 @@ namespace ThermoView.Tests
                 Assert.Contains("gallery is empty", model.Status);
                 Assert.False(ForwardEnabled(app));
 
-                app.PhotoInGallery();
+                File.SetLastWriteTime(app.PhotoInGallery(), DateTime.Now.AddMinutes(-5));
                 var newest = app.PhotoInGallery();
                 select();
                 Assert.NotNull(model.ImageSource);
@@ -209,6 +208,7 @@ namespace ThermoView.Tests
                     app.Pick(reading);
                 app.Forward();
                 var results = Assert.IsType<ThermogramViewModel>(app.Page.BindingContext);
+                app.Until(() => results.ImageSource != null);
                 var points = (System.Collections.Generic.List<Tuple<double, double>>)app.Property("gridcoordinates");
                 using (var map = SKBitmap.Decode(((StreamImageSource)results.ImageSource).Stream(CancellationToken.None).Result))
                 {
@@ -227,6 +227,7 @@ namespace ThermoView.Tests
                     app.Pick(reading);
                 app.Forward();
                 var second = (ThermogramViewModel)app.Page.BindingContext;
+                app.Until(() => second.BarModel != null);
                 Assert.Equal("T max increased by 0.5 \n T avg increased by 0.5 ", second.DynamicInfo);
                 Assert.True(second.RenderHistory);
                 Assert.Equal(2, ((OxyPlot.PlotModel)second.BarModel).Series.Count);
