@@ -1,6 +1,6 @@
-// Stand-in for MR.Gestures (not served by any package registry here): Forms views with touch events
-// and gesture commands. The platform (or a test) hands a touch over through the public On… methods,
-// which raise the event or execute the bound command (with the args as its parameter).
+// Stand-in for MR.Gestures (not served by any package registry here): Forms views with the touch events
+// and gesture commands the app uses. The platform (or a test) hands a touch over through the public On…
+// methods, which raise the event or execute the bound command (with the args as its parameter).
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -39,92 +39,48 @@ namespace MR.Gestures
         public double DeltaAngle { get; set; }
     }
 
-    /// <summary>What the four views share: their command properties and how a command is run.</summary>
-    internal static class Gesture
+    /// <summary>The gesture commands of a view (the app binds them on a ContentView).</summary>
+    public class ContentView : Xamarin.Forms.ContentView
     {
-        internal static BindableProperty Command(string name, Type owner) => BindableProperty.Create(name, typeof(ICommand), owner, null);
+        public static readonly BindableProperty PinchingCommandProperty = BindableProperty.Create(nameof(PinchingCommand), typeof(ICommand), typeof(ContentView), null);
+        public static readonly BindableProperty PanningCommandProperty = BindableProperty.Create(nameof(PanningCommand), typeof(ICommand), typeof(ContentView), null);
+        public static readonly BindableProperty RotatingCommandProperty = BindableProperty.Create(nameof(RotatingCommand), typeof(ICommand), typeof(ContentView), null);
+        public ICommand PinchingCommand { get => (ICommand)GetValue(PinchingCommandProperty); set => SetValue(PinchingCommandProperty, value); }
+        public ICommand PanningCommand { get => (ICommand)GetValue(PanningCommandProperty); set => SetValue(PanningCommandProperty, value); }
+        public ICommand RotatingCommand { get => (ICommand)GetValue(RotatingCommandProperty); set => SetValue(RotatingCommandProperty, value); }
+        public event EventHandler<TapEventArgs> Tapped;
+        public void OnTapped(TapEventArgs e) => Tapped?.Invoke(this, e);
+        public void OnPinching(PinchEventArgs e) => Execute(PinchingCommandProperty, e);
+        public void OnPanning(PanEventArgs e) => Execute(PanningCommandProperty, e);
+        public void OnRotating(RotateEventArgs e) => Execute(RotatingCommandProperty, e);
 
-        internal static void Execute(BindableObject view, BindableProperty property, object args)
+        private void Execute(BindableProperty property, object args)
         {
-            var command = (ICommand)view.GetValue(property);
+            var command = (ICommand)GetValue(property);
             if (command != null && command.CanExecute(args)) command.Execute(args);
         }
     }
 
-    public class ContentView : Xamarin.Forms.ContentView
-    {
-        public static readonly BindableProperty PinchingCommandProperty = Gesture.Command(nameof(PinchingCommand), typeof(ContentView));
-        public static readonly BindableProperty PanningCommandProperty = Gesture.Command(nameof(PanningCommand), typeof(ContentView));
-        public static readonly BindableProperty RotatingCommandProperty = Gesture.Command(nameof(RotatingCommand), typeof(ContentView));
-        public ICommand PinchingCommand { get => (ICommand)GetValue(PinchingCommandProperty); set => SetValue(PinchingCommandProperty, value); }
-        public ICommand PanningCommand { get => (ICommand)GetValue(PanningCommandProperty); set => SetValue(PanningCommandProperty, value); }
-        public ICommand RotatingCommand { get => (ICommand)GetValue(RotatingCommandProperty); set => SetValue(RotatingCommandProperty, value); }
-        public event EventHandler<DownUpEventArgs> Down;
-        public event EventHandler<DownUpEventArgs> Up;
-        public event EventHandler<TapEventArgs> Tapped;
-        public void OnDown(DownUpEventArgs e) => Down?.Invoke(this, e);
-        public void OnUp(DownUpEventArgs e) => Up?.Invoke(this, e);
-        public void OnTapped(TapEventArgs e) => Tapped?.Invoke(this, e);
-        public void OnPinching(PinchEventArgs e) => Gesture.Execute(this, PinchingCommandProperty, e);
-        public void OnPanning(PanEventArgs e) => Gesture.Execute(this, PanningCommandProperty, e);
-        public void OnRotating(RotateEventArgs e) => Gesture.Execute(this, RotatingCommandProperty, e);
-    }
-
     public class Image : Xamarin.Forms.Image
     {
-        public static readonly BindableProperty PinchingCommandProperty = Gesture.Command(nameof(PinchingCommand), typeof(Image));
-        public static readonly BindableProperty PanningCommandProperty = Gesture.Command(nameof(PanningCommand), typeof(Image));
-        public static readonly BindableProperty RotatingCommandProperty = Gesture.Command(nameof(RotatingCommand), typeof(Image));
-        public ICommand PinchingCommand { get => (ICommand)GetValue(PinchingCommandProperty); set => SetValue(PinchingCommandProperty, value); }
-        public ICommand PanningCommand { get => (ICommand)GetValue(PanningCommandProperty); set => SetValue(PanningCommandProperty, value); }
-        public ICommand RotatingCommand { get => (ICommand)GetValue(RotatingCommandProperty); set => SetValue(RotatingCommandProperty, value); }
         public event EventHandler<DownUpEventArgs> Down;
         public event EventHandler<DownUpEventArgs> Up;
         public event EventHandler<TapEventArgs> Tapped;
         public void OnDown(DownUpEventArgs e) => Down?.Invoke(this, e);
         public void OnUp(DownUpEventArgs e) => Up?.Invoke(this, e);
         public void OnTapped(TapEventArgs e) => Tapped?.Invoke(this, e);
-        public void OnPinching(PinchEventArgs e) => Gesture.Execute(this, PinchingCommandProperty, e);
-        public void OnPanning(PanEventArgs e) => Gesture.Execute(this, PanningCommandProperty, e);
-        public void OnRotating(RotateEventArgs e) => Gesture.Execute(this, RotatingCommandProperty, e);
     }
 
     public class Label : Xamarin.Forms.Label
     {
-        public static readonly BindableProperty PinchingCommandProperty = Gesture.Command(nameof(PinchingCommand), typeof(Label));
-        public static readonly BindableProperty PanningCommandProperty = Gesture.Command(nameof(PanningCommand), typeof(Label));
-        public static readonly BindableProperty RotatingCommandProperty = Gesture.Command(nameof(RotatingCommand), typeof(Label));
-        public ICommand PinchingCommand { get => (ICommand)GetValue(PinchingCommandProperty); set => SetValue(PinchingCommandProperty, value); }
-        public ICommand PanningCommand { get => (ICommand)GetValue(PanningCommandProperty); set => SetValue(PanningCommandProperty, value); }
-        public ICommand RotatingCommand { get => (ICommand)GetValue(RotatingCommandProperty); set => SetValue(RotatingCommandProperty, value); }
         public event EventHandler<DownUpEventArgs> Down;
-        public event EventHandler<DownUpEventArgs> Up;
-        public event EventHandler<TapEventArgs> Tapped;
         public void OnDown(DownUpEventArgs e) => Down?.Invoke(this, e);
-        public void OnUp(DownUpEventArgs e) => Up?.Invoke(this, e);
-        public void OnTapped(TapEventArgs e) => Tapped?.Invoke(this, e);
-        public void OnPinching(PinchEventArgs e) => Gesture.Execute(this, PinchingCommandProperty, e);
-        public void OnPanning(PanEventArgs e) => Gesture.Execute(this, PanningCommandProperty, e);
-        public void OnRotating(RotateEventArgs e) => Gesture.Execute(this, RotatingCommandProperty, e);
     }
 
     public class AbsoluteLayout : Xamarin.Forms.AbsoluteLayout
     {
-        public static readonly BindableProperty PinchingCommandProperty = Gesture.Command(nameof(PinchingCommand), typeof(AbsoluteLayout));
-        public static readonly BindableProperty PanningCommandProperty = Gesture.Command(nameof(PanningCommand), typeof(AbsoluteLayout));
-        public static readonly BindableProperty RotatingCommandProperty = Gesture.Command(nameof(RotatingCommand), typeof(AbsoluteLayout));
-        public ICommand PinchingCommand { get => (ICommand)GetValue(PinchingCommandProperty); set => SetValue(PinchingCommandProperty, value); }
-        public ICommand PanningCommand { get => (ICommand)GetValue(PanningCommandProperty); set => SetValue(PanningCommandProperty, value); }
-        public ICommand RotatingCommand { get => (ICommand)GetValue(RotatingCommandProperty); set => SetValue(RotatingCommandProperty, value); }
         public event EventHandler<DownUpEventArgs> Down;
-        public event EventHandler<DownUpEventArgs> Up;
-        public event EventHandler<TapEventArgs> Tapped;
         public void OnDown(DownUpEventArgs e) => Down?.Invoke(this, e);
-        public void OnUp(DownUpEventArgs e) => Up?.Invoke(this, e);
-        public void OnTapped(TapEventArgs e) => Tapped?.Invoke(this, e);
-        public void OnPinching(PinchEventArgs e) => Gesture.Execute(this, PinchingCommandProperty, e);
-        public void OnPanning(PanEventArgs e) => Gesture.Execute(this, PanningCommandProperty, e);
-        public void OnRotating(RotateEventArgs e) => Gesture.Execute(this, RotatingCommandProperty, e);
     }
 }
 

@@ -52,6 +52,7 @@ namespace ThermoView.Tests
                 Assert.NotNull(Controls.App.Characteristic);
 
                 app.ToMeasuringPage();
+                Assert.False(app.All<TemperatureSelector>().Single().IsEnabled);
                 app.Until(() => ForwardEnabled(app));
                 Assert.Equal(Shown(Readings), app.Labels());
                 Assert.True(ForwardEnabled(app));
@@ -166,6 +167,16 @@ namespace ThermoView.Tests
                 app.Do(() => app.Page.FindByName<SimpleImageButton>("SelectPhotoButton").ItemSelectedCommand.Execute(null));
                 app.Forward();
                 var model = (SetupGridOverPhotoViewModel)app.Page.BindingContext;
+                var editable = app.All<GridOverImageRelativeLayoutEditableControl>().Single();
+                app.Do(() =>
+                {
+                    editable.OnPinching(new MR.Gestures.PinchEventArgs(1.1));
+                    editable.OnPanning(new MR.Gestures.PanEventArgs(new Point(10, 5)));
+                    editable.OnRotating(new MR.Gestures.RotateEventArgs(3));
+                });
+                var photo = app.All<Image>(app.All<GridOverImageRelativeLayoutControl>().Single()).First();
+                Assert.Same(model.GridOverImageRelativeLayoutViewModel.TemplateImageSource, photo.Source);
+                Assert.Equal((1.1, 10.0, 5.0, 3.0), (photo.Scale, photo.TranslationX, photo.TranslationY, photo.Rotation));
                 app.Do(() => app.Page.FindByName<ExtendedSlider>("slider").Value = 10);
                 Assert.True(model.Width > 0 && model.Height > 0);
                 var cellSize = (int)Math.Round(35 + 10 * Math.Min(model.Height, model.Width) / 50d / 3d);
@@ -190,6 +201,12 @@ namespace ThermoView.Tests
                     app.Pick(reading);
                 Assert.Equal(Shown(Readings), app.Labels());
                 Assert.True(ForwardEnabled(app));
+                Assert.False(app.All<TemperatureSelector>().Single().IsEnabled);
+
+                app.Touch(app.PanelButtons()[1]);
+                var help = Assert.IsType<HelpPopup>(app.Popup);
+                app.Touch(app.Do(() => help.FindByName<MR.Gestures.Label>("Close")));
+                Assert.Null(app.Popup);
 
                 var cf = app.All<CFSwitcher>().Single();
                 app.Do(() => ((MR.Gestures.Image)cf.Content).OnTapped(new MR.Gestures.TapEventArgs()));
@@ -219,6 +236,8 @@ namespace ThermoView.Tests
                     Assert.NotEqual(255, map.GetPixel(15, 15).Red);
                 }
                 Assert.Contains("T max=37.00", results.ThermoInfo);
+                app.Touch(app.PanelButtons()[1]);
+                Assert.All(app.All<Label>(app.All<GridWithMeasurmentLabelsControl>().Single()), label => Assert.False(label.IsVisible));
                 Assert.False(results.RenderHistory);
 
                 // Measure again (the stripe): the second session is compared with the first.

@@ -44,15 +44,17 @@ namespace ThermoView.Tests
         [Fact]
         public void OnlyMoreThanSixTenthsAboveTheAverageIsRed()
         {
-            var thermogram = new Thermogram(3, 1);
-            thermogram.AddPoint(0, 0, 36.0f);
+            var thermogram = new Thermogram(4, 1);
+            thermogram.AddPoint(0, 0, 36.7f);
             thermogram.AddPoint(1, 0, 36.5f);
-            thermogram.AddPoint(2, 0, 36.5f);
+            thermogram.AddPoint(2, 0, 35.4f);
+            thermogram.AddPoint(3, 0, 35.4f);
             var image = thermogram.GetRawImage();
 
-            // The average is 36.33: 36.5 lies 0.17 above it, so it is on the ramp, not red.
-            Assert.NotEqual(new byte[] { 128, 255, 0, 0 }, Pixel(image, 3, 1, 0));
-            Assert.Equal(new byte[] { 128, 0, 0, 255 }, Pixel(image, 3, 0, 0));
+            // The average is 36.0: 0.7 above it is red, 0.5 above it is on the ramp.
+            Assert.Equal(new byte[] { 128, 255, 0, 0 }, Pixel(image, 4, 0, 0));
+            Assert.NotEqual(new byte[] { 128, 255, 0, 0 }, Pixel(image, 4, 1, 0));
+            Assert.Equal(new byte[] { 128, 0, 0, 255 }, Pixel(image, 4, 2, 0));
         }
     }
 
