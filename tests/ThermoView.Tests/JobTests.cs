@@ -47,8 +47,7 @@ namespace ThermoView.Tests
             using (var app = new AppDriver(thermometer: readings))
             {
                 // The scan ends after its window; then the thermometer is connected.
-                Thread.Sleep(2600);
-                app.Instrumentation.WaitForIdleSync();
+                app.Until(() => Controls.App.Characteristic != null);
                 Assert.NotNull(Controls.App.Characteristic);
 
                 app.ToMeasuringPage();
@@ -236,6 +235,10 @@ namespace ThermoView.Tests
                     Assert.NotEqual(255, map.GetPixel(15, 15).Red);
                 }
                 Assert.Contains("T max=37.00", results.ThermoInfo);
+                app.Touch(app.Find<MR.Gestures.Image>("SmileImg"));
+                var smile = Assert.IsType<SmilePopup>(app.Popup);
+                app.Touch(app.Do(() => smile.FindByName<MR.Gestures.Label>("OK")));
+                Assert.Null(app.Popup);
                 app.Touch(app.PanelButtons()[1]);
                 Assert.All(app.All<Label>(app.All<GridWithMeasurmentLabelsControl>().Single()), label => Assert.False(label.IsVisible));
                 Assert.False(results.RenderHistory);
