@@ -13,8 +13,6 @@ namespace ThermoView
         public Demo()
         {
             InitializeComponent();
-            NavigationPage.SetHasNavigationBar(this, false);
-
             ShowNextPictureOnTap(sample00, m => m.Sample00);
             ShowNextPictureOnTap(sample01, m => m.Sample01);
             ShowNextPictureOnTap(sample10, m => m.Sample10);
