@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Linq;
 using ImageSource = Xamarin.Forms.ImageSource;
 
 namespace ThermoView
@@ -11,7 +12,9 @@ namespace ThermoView
     {
         public SamplesPage1ViewModel()
         {
-            this.Sources = new ObservableCollection<Sample>() {
+            // The kids' constructor has already made the "continue" tile when a session is stored;
+            // it is kept in front of the adults' samples rather than cropped again.
+            this.Sources = new ObservableCollection<Sample>(this.Sources.Where(s => s.Continuation).Concat(new[] {
                 new Sample{
                     Title = "Otitis" ,
                     Background = ImageSource.FromResource("ThermoView.Resources.drawable.a1.png"),
@@ -27,10 +30,7 @@ namespace ThermoView
                     Background = ImageSource.FromResource("ThermoView.Resources.drawable.a3.png"),
                     FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.laringitis.png")
                 }
-            };
-
-            // Adds the continuation tile when a session is stored, as the kids' gallery does.
-            this.Invalidate();
+            }));
         }
     }
 }
