@@ -63,7 +63,7 @@ namespace ThermoView
             };
             forward.Up += (sender, e) =>
             {
-                back.BackgroundColor = Color.Transparent;
+                forward.BackgroundColor = Color.Transparent;
             };
             question.Down += async (sender, e) =>
             {

@@ -98,10 +98,12 @@ namespace ThermoView
             Application.Current.Properties["translationX"] = translationX;
             Application.Current.Properties["translationY"] = translationY;
             Application.Current.Properties["imagesourcepath"] = TemplateImagePath;
-            // This blocks until the save completes. The image source and grid positions are set
-            // after the save, so they live only in memory for this session and are not in the
-            // saved store.
-            Application.Current.SavePropertiesAsync().Wait();
+            // The image source and grid positions are taken out before the save and set again after
+            // it, so they live only in memory for this session and are not in the saved store. The
+            // save is not waited for, as it resumes on the UI thread.
+            Application.Current.Properties.Remove("imagesource");
+            Application.Current.Properties.Remove("gridcoordinates");
+            Application.Current.SavePropertiesAsync();
             Application.Current.Properties["imagesource"] = image;
             Application.Current.Properties["gridcoordinates"] = ChildrenPositions;
 
@@ -110,17 +112,15 @@ namespace ThermoView
         public void RestoreFromSettings()
         {
             
-            // Restoring reads keys straight from the indexer, so a key that was never saved throws
-            // instead of falling back to the default.
-            GridCellSize = (int)(Application.Current.Properties["gridCellSize"] ?? 20);
-            // This value has no fallback, so it must already have been saved.
-            GridToParentScale = (double)Application.Current.Properties["gridToParentScale"];
-            Rotation = (double) (Application.Current.Properties["rotation"] ?? 0);
-            // With a default of 0, a missing scale restores as zero rather than as the field's
-            // starting value of 1.
-            Scale = (double) (Application.Current.Properties["scale"] ?? 0);
-            TranslationX = (double) (Application.Current.Properties["translationX"] ?? 0);
-            TranslationY = (double) (Application.Current.Properties["translationY"] ?? 0);
+            // A key that was never saved falls back to the default. A scale of 0 keeps the cell size.
+            object value;
+            GridCellSize = (int)(Application.Current.Properties.TryGetValue("gridCellSize", out value) ? value : 20);
+            GridToParentScale = (double)(Application.Current.Properties.TryGetValue("gridToParentScale", out value) ? value : 0.0);
+            Rotation = (double) (Application.Current.Properties.TryGetValue("rotation", out value) ? value : 0.0);
+            // A missing scale restores as the field's starting value of 1.
+            Scale = (double) (Application.Current.Properties.TryGetValue("scale", out value) ? value : 1.0);
+            TranslationX = (double) (Application.Current.Properties.TryGetValue("translationX", out value) ? value : 0.0);
+            TranslationY = (double) (Application.Current.Properties.TryGetValue("translationY", out value) ? value : 0.0);
 
             if (Application.Current.Properties.ContainsKey("imagesourcepath"))
                 TemplateImagePath = (string)Application.Current.Properties["imagesourcepath"];

@@ -438,18 +438,17 @@ namespace ThermoView
           return; 
 
         // Labels are rebuilt from the stored Celsius floats rather than converted from the
-        // displayed text, so switching back and forth does not accumulate rounding. A value of
-        // zero or below is shown as empty, so readings at or under 0 °C disappear after a unit
-        // switch.
-        Temperature00 = temperatureValues[0] > 0 ? (temperatureValues[0]).ToString("F1") : String.Empty;
-        Temperature01 = temperatureValues[1] > 0 ? (temperatureValues[1]).ToString("F1") : String.Empty;
-        Temperature02 = temperatureValues[2] > 0 ? (temperatureValues[2]).ToString("F1") : String.Empty;
-        Temperature10 = temperatureValues[3] > 0 ? (temperatureValues[3]).ToString("F1") : String.Empty;
-        Temperature11 = temperatureValues[4] > 0 ? (temperatureValues[4]).ToString("F1") : String.Empty;
-        Temperature12 = temperatureValues[5] > 0 ? (temperatureValues[5]).ToString("F1") : String.Empty;
-        Temperature20 = temperatureValues[6] > 0 ? (temperatureValues[6]).ToString("F1") : String.Empty;
-        Temperature21 = temperatureValues[7] > 0 ? (temperatureValues[7]).ToString("F1") : String.Empty;
-        Temperature22 = temperatureValues[8] > 0 ? (temperatureValues[8]).ToString("F1") : String.Empty;
+        // displayed text, so switching back and forth does not accumulate rounding. Cells not yet
+        // measured (at or past pointer) stay empty.
+        Temperature00 = pointer > 0 ? (temperatureValues[0]).ToString("F1") : String.Empty;
+        Temperature01 = pointer > 1 ? (temperatureValues[1]).ToString("F1") : String.Empty;
+        Temperature02 = pointer > 2 ? (temperatureValues[2]).ToString("F1") : String.Empty;
+        Temperature10 = pointer > 3 ? (temperatureValues[3]).ToString("F1") : String.Empty;
+        Temperature11 = pointer > 4 ? (temperatureValues[4]).ToString("F1") : String.Empty;
+        Temperature12 = pointer > 5 ? (temperatureValues[5]).ToString("F1") : String.Empty;
+        Temperature20 = pointer > 6 ? (temperatureValues[6]).ToString("F1") : String.Empty;
+        Temperature21 = pointer > 7 ? (temperatureValues[7]).ToString("F1") : String.Empty;
+        Temperature22 = pointer > 8 ? (temperatureValues[8]).ToString("F1") : String.Empty;
         celsius = true;
       }
       else //converting to fahrenheits
@@ -458,15 +457,15 @@ namespace ThermoView
           return;
 
         // Example: a stored 21.5 °C becomes 1.8 * 21.5 + 32 = 70.7 and is shown as "70.7".
-        Temperature00 = temperatureValues[0] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[0])).ToString("F1") : String.Empty;
-        Temperature01 = temperatureValues[1] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[1])).ToString("F1") : String.Empty;
-        Temperature02 = temperatureValues[2] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[2])).ToString("F1") : String.Empty;
-        Temperature10 = temperatureValues[3] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[3])).ToString("F1") : String.Empty;
-        Temperature11 = temperatureValues[4] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[4])).ToString("F1") : String.Empty;
-        Temperature12 = temperatureValues[5] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[5])).ToString("F1") : String.Empty;
-        Temperature20 = temperatureValues[6] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[6])).ToString("F1") : String.Empty;
-        Temperature21 = temperatureValues[7] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[7])).ToString("F1") : String.Empty;
-        Temperature22 = temperatureValues[8] > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[8])).ToString("F1") : String.Empty;
+        Temperature00 = pointer > 0 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[0])).ToString("F1") : String.Empty;
+        Temperature01 = pointer > 1 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[1])).ToString("F1") : String.Empty;
+        Temperature02 = pointer > 2 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[2])).ToString("F1") : String.Empty;
+        Temperature10 = pointer > 3 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[3])).ToString("F1") : String.Empty;
+        Temperature11 = pointer > 4 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[4])).ToString("F1") : String.Empty;
+        Temperature12 = pointer > 5 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[5])).ToString("F1") : String.Empty;
+        Temperature20 = pointer > 6 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[6])).ToString("F1") : String.Empty;
+        Temperature21 = pointer > 7 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[7])).ToString("F1") : String.Empty;
+        Temperature22 = pointer > 8 ? (ConvertTemp.ConvertCelsiusToFahrenheit(temperatureValues[8])).ToString("F1") : String.Empty;
         celsius = false;
       }
 

@@ -20,17 +20,16 @@ namespace ThermoView
         public GridWithMeasurmentLabelsControl()
         {
             this.InitializeComponent();
-            // Xamarin.Forms Color takes components from 0 to 1, so 211 here is clamped to full
-            // intensity and these labels get a half-transparent white, not light grey.
-            label2.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label1.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label3.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label4.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label5.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label6.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label7.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label8.BackgroundColor = new Color(211, 211, 211, 0.5);
-            label9.BackgroundColor = new Color(211, 211, 211, 0.5);
+            // Half-transparent light grey.
+            label2.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label1.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label3.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label4.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label5.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label6.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label7.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label8.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
+            label9.BackgroundColor = Color.FromRgba(211, 211, 211, 128);
         }
 
         /// <summary>

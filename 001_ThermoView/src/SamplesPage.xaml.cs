@@ -128,14 +128,14 @@ namespace ThermoView
 				popup.OnCloseClicked += () => {
 					Insights.DisableCollection = true;
 					Xamarin.Forms.Application.Current.Properties ["reportsEnabled"] = false;
-					// Blocks until the answer is persisted so it survives an immediate shutdown.
-					Xamarin.Forms.Application.Current.SavePropertiesAsync().Wait();
+					// The save is not waited for: it resumes on this UI thread.
+					Xamarin.Forms.Application.Current.SavePropertiesAsync();
 					popupLayout.DismissPopup();
 				};
 				popup.OnOkClicked += () => {
 					Insights.DisableCollection = false;
 					Xamarin.Forms.Application.Current.Properties ["reportsEnabled"] = true;
-					Xamarin.Forms.Application.Current.SavePropertiesAsync().Wait();
+					Xamarin.Forms.Application.Current.SavePropertiesAsync();
 					popupLayout.DismissPopup();
 				};
 				popup.WidthRequest = Width * 0.8;

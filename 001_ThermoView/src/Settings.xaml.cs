@@ -33,7 +33,7 @@ namespace ThermoView
                                                 SelectedBorderColor = Color.Black,
                                                 SelectedFrameBackgroundColor =
                                                     Device.OnPlatform(Color.White, Color.White, Color.White),
-                                                SelectedIndex = 0,
+                                                SelectedIndex = Application.Current.Properties.ContainsKey("tempUnits") ? (int)(uint)Application.Current.Properties["tempUnits"] : 0,
                                                 HorizontalOptions =
                                                     LayoutOptions.FillAndExpand,
                                                 VerticalOptions =
@@ -59,9 +59,8 @@ namespace ThermoView
             base.OnDisappearing();
             // Stores the selected index as a uint under "tempUnits", the type its readers unbox.
             Application.Current.Properties["tempUnits"] = (uint)this.buttonGroupTempUnits.SelectedIndex;
-            // Blocks on the save so the property is written before the page is gone; this waits on
-            // the calling thread.
-            Application.Current.SavePropertiesAsync().Wait();
+            // The save is not waited for: it resumes on this UI thread.
+            Application.Current.SavePropertiesAsync();
         }
     }
 }

@@ -102,8 +102,8 @@ namespace ThermoView
             }
             // The new unit is saved so the next selector built starts in it.
             Application.Current.Properties ["tempUnits"] = this.mode;
-            // Blocks the calling thread until the save completes.
-            Application.Current.SavePropertiesAsync ().Wait ();
+            // The save is not waited for: it resumes on the UI thread, where this message is handled.
+            Application.Current.SavePropertiesAsync ();
 
         }
         void HandleItemSelected(object sender, SelectedItemChangedEventArgs e)

@@ -240,13 +240,12 @@ namespace ThermoView
                     lastRecord.AvgTemp = ConvertTemp.ConvertCelsiusToFahrenheit(lastRecord.AvgTemp);
                     lastRecord.MaxTemp = ConvertTemp.ConvertCelsiusToFahrenheit(lastRecord.MaxTemp);
                 }
-                // Both sides are rounded to one decimal before comparing, so a difference within
-                // 0.1 counts as unchanged. For example, 36.74 against 36.66 becomes 36.7 against
-                // 36.7.
+                // Both sides are rounded to one decimal as floats before comparing, so equal rounded
+                // values compare equal. For example, 36.74 against 36.66 becomes 36.7 against 36.7.
                 maxTemp = (float)Math.Round(maxTemp, 1);
-                lastRecord.MaxTemp = Math.Round(lastRecord.MaxTemp, 1);
+                lastRecord.MaxTemp = (float)Math.Round(lastRecord.MaxTemp, 1);
                 avTemp = (float)Math.Round(avTemp, 1);
-                lastRecord.AvgTemp = Math.Round(lastRecord.AvgTemp, 1);
+                lastRecord.AvgTemp = (float)Math.Round(lastRecord.AvgTemp, 1);
                 if (maxTemp - lastRecord.MaxTemp > 0.1)
                     dynInfo = dynInfo + string.Format("T max increased by {0:0.0} \n ", maxTemp - lastRecord.MaxTemp);
                 else if (maxTemp - lastRecord.MaxTemp < -0.1)

@@ -2,7 +2,8 @@
 // here). The main thread is one thread running a queue of work with its SynchronizationContext; after each
 // piece of work the screen does its frame (layout and page lifecycle, see FormsPlatform.cs). An exception that
 // escapes work on the main thread crashes it as on Android: it is written to standard error and rethrown to
-// the instrumentation's next call.
+// the instrumentation's next call. A main thread that stays blocked for ten seconds fails the instrumentation's
+// wait as an ANR (Application Not Responding).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +18,8 @@ namespace Android.App
     internal sealed class MainThread : SynchronizationContext
     {
         internal static readonly MainThread Instance = new MainThread();
+
+        private static readonly TimeSpan AnrTimeout = TimeSpan.FromSeconds(10);
 
         private readonly Queue<Action> queue = new Queue<Action>();
         private readonly Thread thread;
@@ -58,16 +61,15 @@ namespace Android.App
                 return;
             }
             Exception failure = null;
-            using (var done = new ManualResetEventSlim())
+            var done = new ManualResetEventSlim();
+            Post(() =>
             {
-                Post(() =>
-                {
-                    try { action(); }
-                    catch (Exception e) { failure = e; }
-                    finally { done.Set(); }
-                });
-                done.Wait();
-            }
+                try { action(); }
+                catch (Exception e) { failure = e; }
+                finally { done.Set(); }
+            });
+            if (!done.Wait(AnrTimeout))
+                throw new TimeoutException("ANR: the main thread did not answer.");
             if (failure != null)
                 ExceptionDispatchInfo.Capture(failure).Throw();
         }
@@ -77,11 +79,16 @@ namespace Android.App
         {
             if (IsCurrent)
                 throw new InvalidOperationException("Cannot wait for the main thread on the main thread.");
+            var deadline = DateTime.UtcNow + AnrTimeout;
             while (true)
             {
                 lock (queue)
                     while (busy || queue.Count > 0)
-                        Monitor.Wait(queue);
+                    {
+                        var left = deadline - DateTime.UtcNow;
+                        if (left <= TimeSpan.Zero || !Monitor.Wait(queue, left))
+                            throw new TimeoutException("ANR: the main thread did not become idle.");
+                    }
                 Thread.Sleep(50);
                 lock (queue)
                     if (!busy && queue.Count == 0)

@@ -394,7 +394,8 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>Writes the values of the kept types (bool, int, uint, long, double, float, string, null)
-        /// with their types; values of other types stay in memory only. Completes at once.</summary>
+        /// with their types; values of other types stay in memory only. The values are taken at the call
+        /// and written on a worker thread, as the platform does.</summary>
         public Task SerializePropertiesAsync(IDictionary<string, object> properties)
         {
             var kept = new Dictionary<string, string[]>();
@@ -404,8 +405,7 @@ namespace Xamarin.Forms.Platform.Android
                 if (KeptTypes.Contains(type) && !(property.Value is Enum))
                     kept[property.Key] = new[] { type.ToString(), Convert.ToString(property.Value, CultureInfo.InvariantCulture) };
             }
-            File.WriteAllText(PropertiesFile, JsonSerializer.Serialize(kept));
-            return Task.CompletedTask;
+            return Task.Run(() => File.WriteAllText(PropertiesFile, JsonSerializer.Serialize(kept)));
         }
     }
 }

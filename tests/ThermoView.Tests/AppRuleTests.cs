@@ -47,9 +47,9 @@ namespace ThermoView.Tests
         }
 
         [Theory]
-        [InlineData(37.0, 37.0, "T max increased by 0.5 \n T avg increased by 0.8 ", 124, 20)]
-        [InlineData(36.0, 36.0, "T max decreased by -0.5 \n T avg decreased by -0.2 ", 20, 124)]
-        [InlineData(36.5, 36.1625, "T max has not changed \n T avg has not changed ", 139, 139)]
+        [InlineData(37.0, 37.0, "T max increased by 0.3 \n T avg increased by 0.8 ", 124, 20)]
+        [InlineData(36.0, 36.0, "T max decreased by -0.7 \n T avg decreased by -0.2 ", 20, 124)]
+        [InlineData(36.7, 36.1375, "T max has not changed \n T avg has not changed ", 139, 139)]
         public void SessionIsComparedWithTheLastOne(float max, float others, string info, int red, int green)
         {
             using (var app = new AppDriver())
@@ -58,7 +58,7 @@ namespace ThermoView.Tests
                 {
                     var connection = Resolver.Resolve<ThermogramViewModel.ISQLite>().GetConnection();
                     connection.CreateTable<SessionResult>();
-                    connection.Insert(new SessionResult { Timestamp = DateTime.UtcNow.AddDays(-1), MaxTemp = 36.5, AvgTemp = 36.2 });
+                    connection.Insert(new SessionResult { Timestamp = DateTime.UtcNow.AddDays(-1), MaxTemp = 36.7, AvgTemp = 36.2 });
                     connection.Close();
                     Application.Current.Properties["gridcoordinates"] = Enumerable.Range(0, 9).Select(i => Tuple.Create(i % 3 * 40.0, i / 3 * 40.0)).ToList();
                     Application.Current.Properties["temperatures"] = new[] { max }.Concat(Enumerable.Repeat(others, 8)).ToArray();

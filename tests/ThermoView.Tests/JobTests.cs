@@ -37,6 +37,10 @@ namespace ThermoView.Tests
                 Assert.IsType<Android_ImageConverter>(Resolver.Resolve<IImageConverter>());
                 Assert.IsType<Android_ShareImplementation>(Resolver.Resolve<IShare>());
                 Assert.IsType<SQLite_Android>(Resolver.Resolve<ThermogramViewModel.ISQLite>());
+
+                // Leaving the app puts it to sleep, which saves the properties without blocking the main thread.
+                app.Instrumentation.CallActivityOnStop(app.Instrumentation.CurrentActivity);
+                Assert.True(File.Exists(Path.Combine(app.Device, "data", "PropertyStore.forms")));
             }
         }
 
@@ -112,6 +116,10 @@ namespace ThermoView.Tests
                 app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Settings")).SendClicked());
                 Assert.IsType<Settings>(app.Page);
                 app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Farenheit")).SendClicked());
+                app.Back();
+                Assert.Equal(1u, app.Property("tempUnits"));
+                // Reopened and closed unchanged, the page keeps the stored unit.
+                app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Settings")).SendClicked());
                 app.Back();
                 Assert.Equal(1u, app.Property("tempUnits"));
 

@@ -142,8 +142,9 @@ namespace ThermoView.Controls
 
     protected override void OnSleep ()
     {
-      // Blocks until properties are saved so they are written before the app is suspended.
-      Application.Current.SavePropertiesAsync().Wait();
+      // Starts the save without waiting: the save resumes on this UI thread, so blocking here would
+      // deadlock.
+      Application.Current.SavePropertiesAsync();
     }
 
     protected override void OnResume ()

@@ -58,10 +58,11 @@ namespace ThermoView.Controls
 				SetIoc();
 			else {
 				// The container outlives this activity, so a recreated activity only repoints the
-				// app context to itself instead of registering services again.
+				// app context and the share service to itself instead of registering services again.
 				var app = Resolver.Resolve<IXFormsApp>() as IXFormsApp<XFormsApplicationDroid>;
 
 				app.AppContext = this;
+				((Share.Forms.Plugin.Droid.Android_ShareImplementation)Resolver.Resolve<IShare>()).App = this;
 			}
 
 

@@ -33,7 +33,7 @@ namespace Share.Forms.Plugin.Droid
          
 
             var intent = new Intent(Intent.ActionSend);
-            intent.PutExtra(Intent.ExtraText, (status ?? string.Empty) + " - " + (status ?? string.Empty));
+            intent.PutExtra(Intent.ExtraText, (status ?? string.Empty) + " - " + (title ?? string.Empty));
             intent.PutExtra(Intent.ExtraSubject, title ?? string.Empty);
             // data must be a file path; it becomes a file URI.
             intent.PutExtra(Intent.ExtraStream, Android.Net.Uri.Parse("file:///"+data));
