@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.OS;
 using Android.Views;
 
@@ -24,6 +25,7 @@ namespace Android.App
         private readonly Queue<Action> queue = new Queue<Action>();
         private readonly Thread thread;
         private bool busy;
+        private int away;
         private Exception crash;
 
         private MainThread()
@@ -42,6 +44,21 @@ namespace Android.App
         public override void Send(SendOrPostCallback callback, object state) => Run(() => callback(state));
 
         public override SynchronizationContext CreateCopy() => this;
+
+        /// <summary>Counts work handed to another thread until it ends, so that WaitForIdle waits for it too.</summary>
+        internal void Away(Task task)
+        {
+            lock (queue)
+                away++;
+            task.ContinueWith(_ =>
+            {
+                lock (queue)
+                {
+                    away--;
+                    Monitor.PulseAll(queue);
+                }
+            });
+        }
 
         internal void Post(Action action)
         {
@@ -74,7 +91,8 @@ namespace Android.App
                 ExceptionDispatchInfo.Capture(failure).Throw();
         }
 
-        /// <summary>Waits until the queue has stayed empty for a moment (work handed to other threads comes back).</summary>
+        /// <summary>Waits until the queue has stayed empty for a moment and no work counted away is left (work
+        /// handed to other threads comes back).</summary>
         internal void WaitForIdle()
         {
             if (IsCurrent)
@@ -83,7 +101,7 @@ namespace Android.App
             while (true)
             {
                 lock (queue)
-                    while (busy || queue.Count > 0)
+                    while (busy || queue.Count > 0 || away > 0)
                     {
                         var left = deadline - DateTime.UtcNow;
                         if (left <= TimeSpan.Zero || !Monitor.Wait(queue, left))
@@ -91,7 +109,7 @@ namespace Android.App
                     }
                 Thread.Sleep(50);
                 lock (queue)
-                    if (!busy && queue.Count == 0)
+                    if (!busy && queue.Count == 0 && away == 0)
                         break;
             }
             var failure = Interlocked.Exchange(ref crash, null);

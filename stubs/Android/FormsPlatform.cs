@@ -405,7 +405,9 @@ namespace Xamarin.Forms.Platform.Android
                 if (KeptTypes.Contains(type) && !(property.Value is Enum))
                     kept[property.Key] = new[] { type.ToString(), Convert.ToString(property.Value, CultureInfo.InvariantCulture) };
             }
-            return Task.Run(() => File.WriteAllText(PropertiesFile, JsonSerializer.Serialize(kept)));
+            var write = Task.Run(() => File.WriteAllText(PropertiesFile, JsonSerializer.Serialize(kept)));
+            MainThread.Instance.Away(write);
+            return write;
         }
     }
 }
