@@ -39,6 +39,9 @@ namespace Android.App
 
         internal bool IsCurrent => Thread.CurrentThread == thread;
 
+        /// <summary>No work running or queued, and none counted away. Read under the queue's lock.</summary>
+        private bool Idle => !busy && queue.Count == 0 && away == 0;
+
         public override void Post(SendOrPostCallback callback, object state) => Post(() => callback(state));
 
         public override void Send(SendOrPostCallback callback, object state) => Run(() => callback(state));
@@ -101,7 +104,7 @@ namespace Android.App
             while (true)
             {
                 lock (queue)
-                    while (busy || queue.Count > 0 || away > 0)
+                    while (!Idle)
                     {
                         var left = deadline - DateTime.UtcNow;
                         if (left <= TimeSpan.Zero || !Monitor.Wait(queue, left))
@@ -109,7 +112,7 @@ namespace Android.App
                     }
                 Thread.Sleep(50);
                 lock (queue)
-                    if (!busy && queue.Count == 0 && away == 0)
+                    if (Idle)
                         break;
             }
             var failure = Interlocked.Exchange(ref crash, null);

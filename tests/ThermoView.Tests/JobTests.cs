@@ -113,13 +113,14 @@ namespace ThermoView.Tests
         {
             using (var app = new AppDriver())
             {
-                app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Settings")).SendClicked());
+                Action<string> click = text => app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == text)).SendClicked());
+                click("Settings");
                 Assert.IsType<Settings>(app.Page);
-                app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Farenheit")).SendClicked());
+                click("Farenheit");
                 app.Back();
                 Assert.Equal(1u, app.Property("tempUnits"));
                 // Reopened and closed unchanged, the page keeps the stored unit.
-                app.Do(() => ((IButtonController)app.All<Button>().Single(b => b.Text == "Settings")).SendClicked());
+                click("Settings");
                 app.Back();
                 Assert.Equal(1u, app.Property("tempUnits"));
 
