@@ -22,15 +22,15 @@ namespace ThermoView
 
         public AdvancedBottomPanel()
         {
-            var abs = new AbsoluteLayout();
+            var layout = new AbsoluteLayout();
             var back = new Image { Source = ImageSource.FromResource(imagePath + "home.png") };
             var t = new Image { Source = ImageSource.FromResource(imagePath + "t.png") };
             var phone = new Image { Source = ImageSource.FromResource(imagePath + "phone.png") };
-            var q = new Image { Source = ImageSource.FromResource(imagePath + "question.png") };
+            var question = new Image { Source = ImageSource.FromResource(imagePath + "question.png") };
             var share = new Image { Source = ImageSource.FromResource(imagePath + "share.png") };
             // Phone is left at full scale and the other four rest at 0.6; each Down handler
             // shrinks its icon back to that same resting size.
-            back.Scale = t.Scale = q.Scale = share.Scale = 0.6;
+            back.Scale = t.Scale = question.Scale = share.Scale = 0.6;
 
             AbsoluteLayout.SetLayoutFlags(phone, AbsoluteLayoutFlags.PositionProportional);
             // Proportional X places the icons at 0, 0.25, 0.5, 0.75 and 1 of the width, all
@@ -46,19 +46,19 @@ namespace ThermoView
             AbsoluteLayout.SetLayoutFlags(t, AbsoluteLayoutFlags.PositionProportional);
             AbsoluteLayout.SetLayoutBounds(t, new Rectangle(0.25, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
-            AbsoluteLayout.SetLayoutFlags(q, AbsoluteLayoutFlags.PositionProportional);
-            AbsoluteLayout.SetLayoutBounds(q, new Rectangle(0.75, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
+            AbsoluteLayout.SetLayoutFlags(question, AbsoluteLayoutFlags.PositionProportional);
+            AbsoluteLayout.SetLayoutBounds(question, new Rectangle(0.75, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
             // Padding keeps the end icons at X 0 and 1 off the screen edges.
-            abs.Padding = new Thickness(10, 5);
+            layout.Padding = new Thickness(10, 5);
 
-            abs.Children.Add(phone);
-            abs.Children.Add(back);
-            abs.Children.Add(share);
-            abs.Children.Add(t);
-            abs.Children.Add(q);
+            layout.Children.Add(phone);
+            layout.Children.Add(back);
+            layout.Children.Add(share);
+            layout.Children.Add(t);
+            layout.Children.Add(question);
 
-            Content = abs;
+            Content = layout;
 
             back.Down += async delegate
             {
@@ -111,9 +111,9 @@ namespace ThermoView
             };
             share.Up += delegate { share.BackgroundColor = Color.Transparent; };
 
-            q.Down += async delegate
+            question.Down += async delegate
             {
-                await q.ScaleTo(1, 100);
+                await question.ScaleTo(1, 100);
 
                 Resolver.Resolve<IShare>().PlayNotification();
 
@@ -122,9 +122,9 @@ namespace ThermoView
                     OnHelpClicked();
                 }
 
-                await q.ScaleTo(0.6, 100);
+                await question.ScaleTo(0.6, 100);
             };
-            q.Up += delegate { q.BackgroundColor = Color.Transparent; };
+            question.Up += delegate { question.BackgroundColor = Color.Transparent; };
 
             t.Down += async delegate
             {

@@ -53,14 +53,14 @@ namespace ThermoView
           }
 
           //received answer
-          byte firstByte = buffer [3];
-          byte secondByte = buffer [4];
+          byte lowByte = buffer [3];
+          byte highByte = buffer [4];
           // A zero high byte is replaced by 1 before decoding.
-          if (secondByte == 0)
-            secondByte = 0x01;
+          if (highByte == 0)
+            highByte = 0x01;
           // Little-endian tenths of a degree; for example, bytes 0xD7 and 0x00 give (1 * 256 +
           // 215) / 10 = 47.1.
-          float temperature = (secondByte * 256 + firstByte ) / 10.0f;
+          float temperature = (highByte * 256 + lowByte ) / 10.0f;
           // Raised from the Bluetooth callback, so subscribers may run off the UI thread.
           Mediator.Instance.NotifyColleagues (ViewModelMessages.TemperatureWasSelected, temperature);
 

@@ -112,9 +112,9 @@ namespace ThermoView
             control.SetForwardStatus((bool)newValue);
         }
 
-        public void SetForwardStatus(bool b)
+        public void SetForwardStatus(bool enabled)
         {
-            if (b)
+            if (enabled)
             {
                 forward.Source = ImageSource.FromResource("ThermoView.Resources.drawable.forward_button.png");
 

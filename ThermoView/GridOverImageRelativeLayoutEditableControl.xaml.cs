@@ -19,11 +19,11 @@ namespace ThermoView
     /// </summary>
     public void AnimateMe()
     {
-      bool repeatCounter = false;
+      bool growing = false;
       this.Animate (
         "touchAnim",
         new Animation (val => {
-          if (repeatCounter)
+          if (growing)
             touch.Scale = val * 0.1 + 1;
           else
             touch.Scale = 1.1 - val * 0.1;
@@ -31,7 +31,7 @@ namespace ThermoView
         length: 500,
         finished: (val, b) =>
         {
-          repeatCounter = !repeatCounter;
+          growing = !growing;
         },
         repeat: () => true);
     }

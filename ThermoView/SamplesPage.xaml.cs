@@ -22,11 +22,11 @@ namespace ThermoView
 		{
 			InitializeComponent ();
 
-			var dt = new DataTemplate (typeof(SampleItemTemplate));
+			var template = new DataTemplate (typeof(SampleItemTemplate));
 
 			var listView = new ListView { RowHeight = 150,
 
-				ItemTemplate = dt
+				ItemTemplate = template
 			};
 
 			listView.SetBinding (ItemsView<Cell>.ItemsSourceProperty, new Binding ("Sources"));

@@ -17,7 +17,7 @@ namespace ThermoView
             this.InitializeComponent();
             // Item order defines the stored value: index 0 is Celsius and index 1 is Fahrenheit,
             // so reordering the list changes what saved settings mean.
-            var citiesToSelect = new List<string> { " Celsius ", "Farenheit" };
+            var unitsToSelect = new List<string> { " Celsius ", "Farenheit" };
 
             this.buttonGroupTempUnits = new ButtonGroup
                                             {
@@ -48,7 +48,7 @@ namespace ThermoView
                                                         "Segoe WP Light",
                                                         NamedSize.Medium)),
                                                 Items =
-                                                    citiesToSelect
+                                                    unitsToSelect
                                             };
             // tUnits is the container declared in XAML; it exists only after InitializeComponent.
             this.tUnits.Children.Add(this.buttonGroupTempUnits);

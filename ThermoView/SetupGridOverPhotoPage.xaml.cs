@@ -58,18 +58,18 @@ namespace ThermoView
         void CleanHistory()
         {
             var conn = Resolver.Resolve<ThermogramViewModel.ISQLite>().GetConnection();
-            var baseQ = conn.Table<SessionResult>();
+            var table = conn.Table<SessionResult>();
 
             // An empty table info means the table does not exist yet, so it is created; otherwise
             // every earlier session row is deleted.
-            var isSomeData = conn.GetTableInfo(typeof (SessionResult).Name);
-            if (!isSomeData.Any())
+            var tableInfo = conn.GetTableInfo(typeof (SessionResult).Name);
+            if (!tableInfo.Any())
             {
                 conn.CreateTable<SessionResult>();
             }
             else
             {
-                baseQ.Delete(i => true);
+                table.Delete(i => true);
 
             }
             conn.Close();

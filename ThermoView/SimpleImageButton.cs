@@ -37,10 +37,10 @@ namespace ThermoView
 
         public SimpleImageButton()
         {
-            var s = new AbsoluteLayout();
+            var layout = new AbsoluteLayout();
 
             image = new Image();
-            var item2 = new Image {Source = ImageSource.FromResource("ThermoView.Resources.drawable.ver_separator.png")};
+            var separator = new Image {Source = ImageSource.FromResource("ThermoView.Resources.drawable.ver_separator.png")};
             text = new Label
             {
                 TextColor = Color.Black,
@@ -55,16 +55,16 @@ namespace ThermoView
             AbsoluteLayout.SetLayoutFlags(text, AbsoluteLayoutFlags.PositionProportional);
             AbsoluteLayout.SetLayoutBounds(text, new Rectangle(1.1f, 0.5, AbsoluteLayout.AutoSize, AbsoluteLayout.AutoSize));
 
-            AbsoluteLayout.SetLayoutFlags(item2, AbsoluteLayoutFlags.None);
-            AbsoluteLayout.SetLayoutBounds(item2, new Rectangle(0, 0, 1, 1));
+            AbsoluteLayout.SetLayoutFlags(separator, AbsoluteLayoutFlags.None);
+            AbsoluteLayout.SetLayoutBounds(separator, new Rectangle(0, 0, 1, 1));
 
-            s.Padding = new Thickness(10, 5);
+            layout.Padding = new Thickness(10, 5);
 
-            s.Children.Add(image);
-            s.Children.Add(text);
-            s.Children.Add(item2);
+            layout.Children.Add(image);
+            layout.Children.Add(text);
+            layout.Children.Add(separator);
 
-            Content = s;
+            Content = layout;
 
             image.Down += async (sender, e) =>
             {

@@ -105,17 +105,17 @@ namespace ThermoView
 
         private static void HandleSourcesForImagePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var sif = (StaticImageButton)bindable;
+            var button = (StaticImageButton)bindable;
             // The new value is used as an embedded resource name and the button is made visible on
             // every change, including a null value.
-            sif.imageButton1.Source = ImageSource.FromResource((string)newValue);
-            sif.imageButton1.IsVisible = true;
+            button.imageButton1.Source = ImageSource.FromResource((string)newValue);
+            button.imageButton1.IsVisible = true;
         }
 
         private static void HandleCaptionPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var sif = (StaticImageButton)bindable;
-            sif.imageButton1.Text = (string)newValue;
+            var button = (StaticImageButton)bindable;
+            button.imageButton1.Text = (string)newValue;
         }
         #endregion
     }

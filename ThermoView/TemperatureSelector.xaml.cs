@@ -24,7 +24,7 @@ namespace ThermoView
             }
                 
             var items = new TemperatureValue[10];
-            var itemsToo = new TemperatureValue[10];
+            var decimalItems = new TemperatureValue[10];
 
             if (mode == 0) {
                 for (int i = 0; i < 10; i++) {
@@ -41,10 +41,10 @@ namespace ThermoView
                   
             }
             for (int i = 0; i < 10; i++) {
-                itemsToo [i] = new TemperatureValue (i);
+                decimalItems [i] = new TemperatureValue (i);
             }
             TemperatureValueSelector.ItemsSource = items;
-            TemperatureDecimalValueSelector.ItemsSource = itemsToo;
+            TemperatureDecimalValueSelector.ItemsSource = decimalItems;
             TemperatureValueSelector.BackgroundColor = Color.FromHex ("0fb9bc");
             TemperatureValueSelector.Opacity = .5;
             TemperatureDecimalValueSelector.BackgroundColor = Color.FromHex ("0f63bc");
@@ -75,14 +75,14 @@ namespace ThermoView
                 for (int i = 0; i < 10; i++) {
                     items [i] = new TemperatureValue (i + 28); // 28 - 37
                 }
-                var itemsToo = new TemperatureValue[10];
+                var decimalItems = new TemperatureValue[10];
 
                 for (int i = 0; i < 10; i++) {
-                    itemsToo [i] = new TemperatureValue (i);
+                    decimalItems [i] = new TemperatureValue (i);
 
                 }
                 TemperatureValueSelector.ItemsSource = items;
-                TemperatureDecimalValueSelector.ItemsSource = itemsToo;
+                TemperatureDecimalValueSelector.ItemsSource = decimalItems;
                 this.mode = 0;
             } else { // change to F
                 var items = new TemperatureValue[18];
@@ -91,13 +91,13 @@ namespace ThermoView
                     items [i] = new TemperatureValue (i + 82); // 82 - 99
                 }
 
-                var itemsToo = new TemperatureValue[10];
+                var decimalItems = new TemperatureValue[10];
 
                 for (int i = 0; i < 10; i++) {
-                    itemsToo [i] = new TemperatureValue (i);
+                    decimalItems [i] = new TemperatureValue (i);
                 }
                 TemperatureValueSelector.ItemsSource = items;
-                TemperatureDecimalValueSelector.ItemsSource = itemsToo;
+                TemperatureDecimalValueSelector.ItemsSource = decimalItems;
                 this.mode = 1;
             }
             // The new unit is saved so the next selector built starts in it.

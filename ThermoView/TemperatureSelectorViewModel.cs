@@ -29,13 +29,13 @@ namespace ThermoView
             private set;
         }
 
-        Command _getTemperaure;
+        Command _itemSelectedCommand;
 
         public Command ItemSelectedCommand { 
             get {
                 // Created on first access and reused afterwards, so every binding gets the same
                 // command.
-                return _getTemperaure ?? (_getTemperaure = new Command (SetTemperature));
+                return _itemSelectedCommand ?? (_itemSelectedCommand = new Command (SetTemperature));
             }
         }
 

@@ -48,8 +48,8 @@ namespace ThermoView
                Insights.Track("ShareEventInit");          
                 if (Device.OS == TargetPlatform.Android)
                 {
-                    ImageSource frstSnap = Resolver.Resolve<IImageConverter>().TakeViewSnap(MainGrid);
-                    string snapFilePath = await Resolver.Resolve<IImageConverter>().OverlayTwoImages(frstSnap, frstSnap);                   
+                    ImageSource snapshot = Resolver.Resolve<IImageConverter>().TakeViewSnap(MainGrid);
+                    string snapFilePath = await Resolver.Resolve<IImageConverter>().OverlayTwoImages(snapshot, snapshot);                   
                     Resolver.Resolve<IShare>().ShareImage("SMAT Thermometer", "Your results", snapFilePath);
                 }
                 else

@@ -45,18 +45,18 @@ namespace ThermoView.Controls
     // Animate the Point when measurement is finished.
     public void AnimateMe()
     {
-      bool repeatCounter = false;
+      bool growing = false;
       // Pulses between scale 1.0 and 1.3, reversing direction after each run. Stopped by name in
       // isActiveTemperaureChanged.
       this.Animate(
         "measurementPointAnim",
         new Animation(val => {
-          if (repeatCounter)
+          if (growing)
             Scale = val * 0.3 + 1;
           else
             Scale = 1.3 - val * 0.3;
         }),
-        finished: (val, b) => { repeatCounter = !repeatCounter; },
+        finished: (val, b) => { growing = !growing; },
         repeat: () => true);
     }
 
