@@ -24,8 +24,7 @@ namespace ThermoView
 
         private async void Img_Tapped(object sender, MR.Gestures.TapEventArgs e)
         {
-            var sensorvaluesActivity = Resolver.Resolve<IShare>();
-            sensorvaluesActivity.PlayNotification();
+            Resolver.Resolve<IShare>().PlayNotification();
 
             // The flag flips before the fade awaits, so a second tap during the animation already
             // sees the new mode.

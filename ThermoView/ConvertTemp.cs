@@ -13,9 +13,7 @@ namespace ThermoView
     public static double ConvertCelsiusToFahrenheit(double c)
     {
       // For example, 100 °C gives 1.8 * 100 + 32 = 212 °F.
-      double formulaC2F = 1.8 * c + 32;
-      
-      return formulaC2F;
+      return 1.8 * c + 32;
     }
 
     /// <summary>
@@ -24,8 +22,7 @@ namespace ThermoView
     public static Double ConvertFahrenheitToCelsius(double f)
     {
       // 5.0 is a double literal, so 5.0 / 9 is not truncated to 0 by integer division.
-      double formulaF2C = ((5.0 / 9) * (f - 32));
-      return formulaF2C;
+      return (5.0 / 9) * (f - 32);
     }
     #endregion
 

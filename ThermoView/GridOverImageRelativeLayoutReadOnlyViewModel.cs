@@ -38,7 +38,7 @@ namespace ThermoView
     /// Backing store for the ImageNNVisible properties, indexed row*3+column like
     /// measurmentActiveItem.
     /// </summary>
-    protected Boolean[] measurmentItem = new Boolean[9];
+    protected Boolean[] measurmentVisibleItem = new Boolean[9];
     #endregion
 
     /// <summary>
@@ -209,98 +209,98 @@ namespace ThermoView
     /// </summary>    
     public Boolean Image00Visible
     {
-      get { return measurmentItem[0]; }
+      get { return measurmentVisibleItem[0]; }
       set
       {
-        SetProperty (ref measurmentItem[0], value, "Image00Visible");
+        SetProperty (ref measurmentVisibleItem[0], value, "Image00Visible");
         
       }
     }
 
     public Boolean Image01Visible
     {
-      get { return measurmentItem[1]; }
+      get { return measurmentVisibleItem[1]; }
       set
       {
 
-        SetProperty (ref measurmentItem[1], value, "Image01Visible");
+        SetProperty (ref measurmentVisibleItem[1], value, "Image01Visible");
         
       }
     }
 
     public Boolean Image02Visible
     {
-      get { return measurmentItem[2]; }
+      get { return measurmentVisibleItem[2]; }
       set
       {
 
-        SetProperty (ref measurmentItem[2], value, "Image02Visible");
+        SetProperty (ref measurmentVisibleItem[2], value, "Image02Visible");
         
       }
     }
 
     public Boolean Image10Visible
     {
-      get { return measurmentItem[3]; }
+      get { return measurmentVisibleItem[3]; }
       set
       {
 
-        SetProperty (ref measurmentItem[3], value, "Image10Visible");
+        SetProperty (ref measurmentVisibleItem[3], value, "Image10Visible");
         
       }
     }
 
     public Boolean Image11Visible
     {
-      get { return measurmentItem[4]; }
+      get { return measurmentVisibleItem[4]; }
       set
       {
 
-        SetProperty (ref measurmentItem[4], value, "Image11Visible");
+        SetProperty (ref measurmentVisibleItem[4], value, "Image11Visible");
         
       }
     }
 
     public Boolean Image12Visible
     {
-      get { return measurmentItem[5]; }
+      get { return measurmentVisibleItem[5]; }
       set
       {
 
-        SetProperty (ref measurmentItem[5], value, "Image12Visible");
+        SetProperty (ref measurmentVisibleItem[5], value, "Image12Visible");
         
       }
     }
 
     public Boolean Image20Visible
     {
-      get { return measurmentItem[6]; }
+      get { return measurmentVisibleItem[6]; }
       set
       {
 
-        SetProperty (ref measurmentItem[6], value, "Image20Visible");
+        SetProperty (ref measurmentVisibleItem[6], value, "Image20Visible");
         
       }
     }
 
     public Boolean Image21Visible
     {
-      get { return measurmentItem[7]; }
+      get { return measurmentVisibleItem[7]; }
       set
       {
 
-        SetProperty (ref measurmentItem[7], value, "Image21Visible");
+        SetProperty (ref measurmentVisibleItem[7], value, "Image21Visible");
         
       }
     }
 
     public Boolean Image22Visible
     {
-      get { return measurmentItem[8]; }
+      get { return measurmentVisibleItem[8]; }
       set
       {
 
-        SetProperty (ref measurmentItem[8], value, "Image22Visible");
+        SetProperty (ref measurmentVisibleItem[8], value, "Image22Visible");
         
       }
     }
@@ -596,7 +596,6 @@ namespace ThermoView
             Image12Active = false;
             Image20Active = true;
             Image12Visible = true;
-            Temperature12 = (temperature).ToString("F1");
             if (!celsius)
             {
               Temperature12 = (ConvertTemp.ConvertCelsiusToFahrenheit(temperature)).ToString("F1");
@@ -610,7 +609,6 @@ namespace ThermoView
             Image20Active = false;
             Image21Active = true;
             Image20Visible = true;
-            Temperature20 = (temperature).ToString("F1");
             if (!celsius)
             {
               Temperature20 = (ConvertTemp.ConvertCelsiusToFahrenheit(temperature)).ToString("F1");

@@ -17,18 +17,18 @@ namespace ThermoView
             this.Sources = new ObservableCollection<Sample>(this.Sources.Where(s => s.Continuation).Concat(new[] {
                 new Sample{
                     Title = "Otitis" ,
-                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.a1.png"),
-                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.otitis.png")
+                    Background = ImageSource.FromResource(imagePath + "a1.png"),
+                    FullImg = ImageSource.FromResource(imagePath + "otitis.png")
                 },
                 new Sample{
                     Title = "Sinusitis" ,
-                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.a2.png"),
-                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.sinusitis.png")
+                    Background = ImageSource.FromResource(imagePath + "a2.png"),
+                    FullImg = ImageSource.FromResource(imagePath + "sinusitis.png")
                 },
                 new Sample{
                     Title = "Laringitis" ,
-                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.a3.png"),
-                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.laringitis.png")
+                    Background = ImageSource.FromResource(imagePath + "a3.png"),
+                    FullImg = ImageSource.FromResource(imagePath + "laringitis.png")
                 }
             }));
         }

@@ -13,15 +13,15 @@ namespace ThermoView
     /// </summary>
     public class SamplesPage2ViewModel : SamplesPageViewModel
     {
-        private ObservableCollection<Sample> samples_i;
+        private ObservableCollection<Sample> samples;
 
         public override void Invalidate()
         {
             // The three built-in samples plus the continuation tile make four, so the count check
             // keeps repeated Invalidate calls from adding more than one continuation tile.
-            if (Application.Current.Properties.ContainsKey("imagesourcepath") && samples_i.Count < 4)
+            if (Application.Current.Properties.ContainsKey("imagesourcepath") && samples.Count < 4)
             {
-                samples_i.Insert(0, new Sample()
+                samples.Insert(0, new Sample()
                 {
                     Title = "Continue with your last session",
                     Background = this.GetCroppedImage(),
@@ -31,27 +31,27 @@ namespace ThermoView
             // Assigning the same collection instance is passed through SetProperty, which may
             // raise no change notification; the insert above notifies through the
             // ObservableCollection itself.
-            this.Sources = samples_i;
+            this.Sources = samples;
         }
             
         public SamplesPage2ViewModel()
             : base()
         {
-            this.samples_i = new ObservableCollection<Sample>() { 
+            this.samples = new ObservableCollection<Sample>() { 
                 new Sample{ 
                     Title = "Otisis" , 
-                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.b1.png"),
-                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.b_otitis.png")
+                    Background = ImageSource.FromResource(imagePath + "b1.png"),
+                    FullImg = ImageSource.FromResource(imagePath + "b_otitis.png")
                 },
                 new Sample{ 
                     Title = "Sinusitis" , 
-                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.b2.png"),
-                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.b_sinusitis.png")
+                    Background = ImageSource.FromResource(imagePath + "b2.png"),
+                    FullImg = ImageSource.FromResource(imagePath + "b_sinusitis.png")
                 },
                 new Sample{ 
                     Title = "Laringitis" , 
-                    Background = ImageSource.FromResource("ThermoView.Resources.drawable.b3.png"),
-                    FullImg = ImageSource.FromResource("ThermoView.Resources.drawable.b_laringitis.png")
+                    Background = ImageSource.FromResource(imagePath + "b3.png"),
+                    FullImg = ImageSource.FromResource(imagePath + "b_laringitis.png")
                 }
             };
 
@@ -59,7 +59,7 @@ namespace ThermoView
             // finds four items and adds nothing.
             if (Application.Current.Properties.ContainsKey("imagesourcepath"))
             {
-                samples_i.Insert(0, new Sample()
+                samples.Insert(0, new Sample()
                 {
                     Title = "Continue with your last session",
                     Background = this.GetCroppedImage(),
@@ -71,10 +71,10 @@ namespace ThermoView
 
         public ObservableCollection<Sample> Sources
         {
-            get { return this.samples_i; }
+            get { return this.samples; }
             set
             {
-                SetProperty(ref samples_i, value);
+                SetProperty(ref samples, value);
             }
         }
     }

@@ -29,8 +29,8 @@ namespace ThermoView
         int offsetX = 65535;
         int offsetY = 65535;
         Model barModel;
-        Color textColor = Color.FromRgba(0, 0, 0, 128);
-        Color textFontColor = Color.FromRgba(0, 0, 0, 128);
+        Color dynamicColor = Color.FromRgba(0, 0, 0, 128);
+        Color dynamicFontColor = Color.FromRgba(0, 0, 0, 128);
         bool renderHistory;
         ImageSource smileSource;
         ImageSource imageSource;
@@ -59,8 +59,8 @@ namespace ThermoView
 
         public Color DynamicColor
         {
-            get { return textColor; }
-            set { SetProperty(ref textColor, value); }
+            get { return dynamicColor; }
+            set { SetProperty(ref dynamicColor, value); }
 
         }
 
@@ -72,8 +72,8 @@ namespace ThermoView
 
         public Color DynamicFontColor
         {
-            get { return textFontColor; }
-            set { SetProperty(ref textFontColor, value); }
+            get { return dynamicFontColor; }
+            set { SetProperty(ref dynamicFontColor, value); }
 
         }
 
@@ -120,11 +120,9 @@ namespace ThermoView
         /// <summary>
         /// Scales by ten and truncates toward zero, e.g. 36.67 gives 366 and -0.05 gives 0.
         /// </summary>
-        private int TtoI(float tempterature)
+        private int TtoI(float temperature)
         {
-            float i = tempterature * 10;
-            Int32 num = (int)i;
-            return num;
+            return (int)(temperature * 10);
         }
 
         /// <summary>
@@ -183,17 +181,14 @@ namespace ThermoView
                 AreaId = 0
             });
 
-            var tgrArgs = new
-            {
-                thermogram = new Thermalfield.Thermogram(this.width, this.height)
-            };
+            var thermogram = new Thermalfield.Thermogram(this.width, this.height);
 
             for (int i = 0; i < this.temperatures.Length; i++)
             {
 
                 // Shifts each point so the first grid point sits at (15, 15), inside the margin
                 // added to width and height.
-                tgrArgs.thermogram.AddPoint(
+                thermogram.AddPoint(
                     (float)(this.points[i].Item1 - this.offsetX + 15),
                     (float)(this.points[i].Item2 - this.offsetY + 15),
                     temperatures[i]);
@@ -201,16 +196,14 @@ namespace ThermoView
 
             // The rendering runs on a worker thread; everything after this await depends on the
             // saved values, not on the image.
-            var buffer = await Task.Run(() => tgrArgs.thermogram.GetRawImage());
+            var buffer = await Task.Run(() => thermogram.GetRawImage());
 
-
-            byte[] zp = buffer;
             var imageConverter = Resolver.Resolve<IImageConverter>();
             if (null != imageConverter)
             {
                 // Height is passed before width here, the reverse of the Thermogram constructor's
                 // order.
-                this.ImageSource = imageConverter.GetImage(zp, this.height, this.width);
+                this.ImageSource = imageConverter.GetImage(buffer, this.height, this.width);
             }
 
             uint units = 0;
@@ -291,22 +284,22 @@ namespace ThermoView
                 // Runs after the insert, so the current session is one of the five most recent.
                 // Sorting is newest first, but the points are keyed by time, so the order does not
                 // matter.
-                var q = table.Select(i => i).OrderByDescending(i => i.Timestamp).Take(5).ToList();
+                var lastSessions = table.Select(i => i).OrderByDescending(i => i.Timestamp).Take(5).ToList();
                 if (units == 1)
                 {
-                    foreach (var s in q)
+                    foreach (var s in lastSessions)
                     {
                         s.AvgTemp = ConvertTemp.ConvertCelsiusToFahrenheit(s.AvgTemp);
                         s.MaxTemp = ConvertTemp.ConvertCelsiusToFahrenheit(s.MaxTemp);
                     }
                 }
 
-                var maxI = Math.Max(q.Max(s => s.MaxTemp), q.Max(s => s.AvgTemp));
-                var minI = Math.Min(q.Min(s => s.MaxTemp), q.Min(s => s.AvgTemp));
-                // Four value steps over the range. If every value is equal, dI is 0; dT is 0 in
-                // the same way when only one session is shown.
-                var dI = (maxI - minI) / 4;
-                foreach (var s in q)
+                var maxValue = Math.Max(lastSessions.Max(s => s.MaxTemp), lastSessions.Max(s => s.AvgTemp));
+                var minValue = Math.Min(lastSessions.Min(s => s.MaxTemp), lastSessions.Min(s => s.AvgTemp));
+                // Four value steps over the range. If every value is equal, valueStep is 0; timeStep is 0
+                // in the same way when only one session is shown.
+                var valueStep = (maxValue - minValue) / 4;
+                foreach (var s in lastSessions)
                 {
                     // Timestamps are stored in UTC and converted to local time so the axis shows
                     // the device's clock.
@@ -314,9 +307,9 @@ namespace ThermoView
                     avgsources.Add(new DataPoint(DateTimeAxis.ToDouble(s.Timestamp.ToLocalTime()), s.AvgTemp));
                 }
 
-                var maxT = Math.Max(maxsources.Max(s => s.X), avgsources.Max(s => s.X));
-                var minT = Math.Min(maxsources.Min(s => s.X), avgsources.Min(s => s.X));
-                var dT = (maxT - minT) / 3;
+                var maxTime = Math.Max(maxsources.Max(s => s.X), avgsources.Max(s => s.X));
+                var minTime = Math.Min(maxsources.Min(s => s.X), avgsources.Min(s => s.X));
+                var timeStep = (maxTime - minTime) / 3;
 
                 plotModel.TitleFontSize = 10;
                 plotModel.PlotType = PlotType.XY;
@@ -327,7 +320,7 @@ namespace ThermoView
 
                 var valueAxis = new LinearAxis();
                 valueAxis.FontSize = 10;
-                valueAxis.MajorStep = dI;
+                valueAxis.MajorStep = valueStep;
                 valueAxis.Title = "Temperature";
                 valueAxis.StringFormat = "0.0";
                 plotModel.Axes.Add(valueAxis);
@@ -337,7 +330,7 @@ namespace ThermoView
                     StringFormat = "MM/dd HH:mm"
                 };
                 categoryAxis.FontSize = 10;
-                categoryAxis.MajorStep = dT;
+                categoryAxis.MajorStep = timeStep;
 
                 plotModel.Axes.Add(categoryAxis);
 
@@ -368,18 +361,18 @@ namespace ThermoView
         /// </summary>
         private Color ContrastColor(Color color)
         {
-            int counter = 0;
+            int shade = 0;
             double contrastColor = 1 - ((0.299 * color.R + 0.587 * color.G + 0.114 * color.B) / 255);
             if (contrastColor < 0.5)
             {
-                counter = 0;
+                shade = 0;
             }
             else
             {
-                counter = 255;
+                shade = 255;
             }
 
-            return Color.FromRgb(counter, counter, counter);
+            return Color.FromRgb(shade, shade, shade);
         }
 
         public interface ISQLite

@@ -31,7 +31,7 @@ namespace ThermoView.Controls
     public static ICharacteristic Characteristic;
 
     static NavigationPage nav;
-    static SuperExtendedTabbedPage mCP;
+    static SuperExtendedTabbedPage tabbedPage;
 
     static readonly Guid ServiceId = new Guid("0000fe18-0000-1000-8000-00805f9b34fb");
     static readonly Guid ReceiveCharId = new Guid("0000fe10-0000-1000-8000-00805f9b34fb");
@@ -55,10 +55,10 @@ namespace ThermoView.Controls
 
     private void StartBT ()
     {
-      var device = Resolver.Resolve<XLabs.Platform.Device.IDevice> ();
+      var platformDevice = Resolver.Resolve<XLabs.Platform.Device.IDevice> ();
       // With the hub missing or disabled no handlers are attached and no scan runs, so
       // Characteristic stays null.
-      if (device.BluetoothHub != null && device.BluetoothHub.Enabled) {
+      if (platformDevice.BluetoothHub != null && platformDevice.BluetoothHub.Enabled) {
         adapter = Adapter;
 
         adapter.DeviceDiscovered += (sender, e) => {
@@ -71,9 +71,9 @@ namespace ThermoView.Controls
 
         // The write and reset characteristics are looked up but only the read one is kept; any
         // failure is reported and leaves Characteristic unchanged.
-        adapter.DeviceConnected += async (sender1, e1) => {
+        adapter.DeviceConnected += async (sender, e) => {
           try {
-            this.device = e1.Device;
+            this.device = e.Device;
 
             var service = await this.device.GetServiceAsync (ServiceId);
             var readChar = await service.GetCharacteristicAsync (ReceiveCharId);
@@ -132,7 +132,7 @@ namespace ThermoView.Controls
 
     public static void Init ()
     {
-      IXFormsApp app = Resolver.Resolve<IXFormsApp> ();
+      Resolver.Resolve<IXFormsApp> ();
     }
 
     protected override void OnStart ()
@@ -188,7 +188,7 @@ namespace ThermoView.Controls
 
         demo.Title = "DEMO";
 
-        mCP = new SuperExtendedTabbedPage {
+        tabbedPage = new SuperExtendedTabbedPage {
           BarTintColor= Color.FromHex("0f9ac4"),
           TintColor = Color.FromHex("0f9ac4"),
           Title = "Smart Thermometer"
@@ -197,24 +197,24 @@ namespace ThermoView.Controls
         //TempPanel, Select sample type
         var adult = (ContentPage)ViewFactory.CreatePage<SamplesPage1ViewModel, SamplesPage>();
         adult.Title = "ADULTS";
-        adult.Icon = (FileImageSource)"icon_adult.png";
+        adult.Icon = "icon_adult.png";
 
         // Only the kids' page turns on showPopups; the adults' page keeps the default.
         var kid = (ContentPage)ViewFactory.CreatePage<SamplesPage2ViewModel, SamplesPage>(delegate(SamplesPage2ViewModel m, SamplesPage v){ v.showPopups = true;});
         kid.Title = "KIDS";
-        kid.Icon = (FileImageSource)"icon_kid.png";
+        kid.Icon = "icon_kid.png";
 
-        demo.Icon = (FileImageSource)"icon_demo.png";
+        demo.Icon = "icon_demo.png";
 
-        mCP.Children.Add (kid);
-        mCP.Children.Add (adult);
-        mCP.Children.Add (demo);
+        tabbedPage.Children.Add (kid);
+        tabbedPage.Children.Add (adult);
+        tabbedPage.Children.Add (demo);
 
-        nav = new NavigationPage (mCP);
+        nav = new NavigationPage (tabbedPage);
         nav.BarBackgroundColor = Color.FromHex("0f9ac4");
 
       } else {
-        mCP = new SuperExtendedTabbedPage {
+        tabbedPage = new SuperExtendedTabbedPage {
           BarTintColor= Color.White,
           TintColor = Color.FromHex("0f9ac4"),
           Title = "Smart Thermometer"
@@ -223,23 +223,23 @@ namespace ThermoView.Controls
         //TempPanel, Select sample type
         var adult = (ContentPage)ViewFactory.CreatePage<SamplesPage1ViewModel, SamplesPage>();
         adult.Title = "ADULTS";
-        adult.Icon = (FileImageSource)"icon_adult.png";
+        adult.Icon = "icon_adult.png";
 
         var kid = (ContentPage)ViewFactory.CreatePage<SamplesPage2ViewModel, SamplesPage>(delegate(SamplesPage2ViewModel m, SamplesPage v){ v.showPopups = true;});
         kid.Title = "KIDS";
-        kid.Icon = (FileImageSource)"icon_kid.png";
+        kid.Icon = "icon_kid.png";
 
-        demo1.Icon = (FileImageSource)"icon_demo.png";
+        demo1.Icon = "icon_demo.png";
         demo1.Title = "DEMO FLU";
-        demo2.Icon = (FileImageSource)"icon_demo_s.png";
+        demo2.Icon = "icon_demo_s.png";
         demo2.Title = "DEMO OTHER";
 
-        mCP.Children.Add (kid);
-        mCP.Children.Add (adult);
-        mCP.Children.Add (demo1);
-        mCP.Children.Add (demo2);
+        tabbedPage.Children.Add (kid);
+        tabbedPage.Children.Add (adult);
+        tabbedPage.Children.Add (demo1);
+        tabbedPage.Children.Add (demo2);
 
-        nav = new NavigationPage (mCP);
+        nav = new NavigationPage (tabbedPage);
         nav.BarBackgroundColor = Color.FromHex("0f9ac4");
         nav.BarTextColor = Color.White;
 

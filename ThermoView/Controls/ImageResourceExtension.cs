@@ -17,8 +17,7 @@ namespace ThermoView.Controls
 		{
 			if (Source == null)
 				return null;
-			var imageSource = Xamarin.Forms.ImageSource.FromResource(this.Source);
-			return imageSource;
+			return Xamarin.Forms.ImageSource.FromResource(this.Source);
 		}
 	}
 }

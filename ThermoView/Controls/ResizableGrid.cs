@@ -37,10 +37,10 @@ namespace ThermoView.Controls
         private void ChangeCellsSize(int size)
         {
             foreach (var row in RowDefinitions)
-                row.Height = (GridLength) size;
+                row.Height = size;
 
             foreach (var column in ColumnDefinitions)
-                column.Width = (GridLength) size;
+                column.Width = size;
         }
 
         private void GetCellCenters()

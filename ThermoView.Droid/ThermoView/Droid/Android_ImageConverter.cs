@@ -35,13 +35,13 @@ namespace ThermoView.Droid
 				// Example: a 4000x2000 crop against 1032x498 gives 2, so the decode is 2000x1000.
 				int inSampleSize = CalculateInSampleSize((int)rect.Width, (int) rect.Height, (int)ImgWidth, (int)ImgHeight);
 
-				var options2 = new BitmapFactory.Options
+				var sampleOptions = new BitmapFactory.Options
 				{
 					InSampleSize = inSampleSize
 				};
 
 				// Decode sampled input image
-				using (var imageOrigin = BitmapFactory.DecodeFile(source, options2)){
+				using (var imageOrigin = BitmapFactory.DecodeFile(source, sampleOptions)){
 
                     var matrix = new Matrix();
                     // Left to right this is (1032 / cropWidth) * inSampleSize, so the sampled crop
@@ -59,14 +59,12 @@ namespace ThermoView.Droid
                 }
 				// A new stream over the same buffer on each call lets the ImageSource be loaded
 				// more than once.
-				var imgSource = ImageSource.FromStream (() => 
+				return ImageSource.FromStream (() => 
 				{
 					var stream = new MemoryStream(photoOutputStream.GetBuffer());
 					stream.Seek(0, SeekOrigin.Begin);
 					return stream;
 				});
-
-				return imgSource;
 			}
 		}
 
@@ -119,14 +117,12 @@ namespace ThermoView.Droid
 
 
 
-			var imgSource = ImageSource.FromStream (() => 
+			return ImageSource.FromStream (() => 
 				{
 					var stream = new MemoryStream(photoOutputStream.GetBuffer());
 					stream.Seek(0, SeekOrigin.Begin);
 					return stream;
 				});
-
-			return imgSource;
 		}
 
 
@@ -138,9 +134,7 @@ namespace ThermoView.Droid
             var fileSharePath = System.IO.Path.Combine(pathExternalStorage, "shareFile.png");
             var fileShareStream = new FileStream(fileSharePath, FileMode.Create);
 
-            var orgColor = bitmap1.GetConfig();
-            Bitmap result = bitmap1;
-            result.Compress(Bitmap.CompressFormat.Png, 100, fileShareStream);
+            bitmap1.Compress(Bitmap.CompressFormat.Png, 100, fileShareStream);
             fileShareStream.Close();
 
             return fileSharePath;
@@ -165,14 +159,12 @@ namespace ThermoView.Droid
 				imageOrigin.Compress (Bitmap.CompressFormat.Png, 100, photoOutputStream);
 			}
 
-			var imgSource = ImageSource.FromStream (() => 
+			return ImageSource.FromStream (() => 
 			{
 				var stream = new MemoryStream(photoOutputStream.GetBuffer());
 				stream.Seek(0, SeekOrigin.Begin);
 				return stream;
 			});
-
-			return imgSource;
 		}
 
 
@@ -185,23 +177,23 @@ namespace ThermoView.Droid
 
 			// Shorter side over 800 or 600: a 3264x2448 photo gives 2448 / 800 = 3. A result of 0
 			// acts as 1.
-			int calcHeightWidth = 1;
+			int inSampleSize = 1;
 			if (imageHeight > 800 || imageWidth > 600) {
 
 				if (imageWidth > imageHeight) 
 				{
-					calcHeightWidth = imageHeight / 800; 
+					inSampleSize = imageHeight / 800; 
 				}
 				else 
 				{
-					calcHeightWidth = imageWidth / 600;
+					inSampleSize = imageWidth / 600;
 				}
 			}
 
 
 			// Calculate inSampleSize
 
-			options.InSampleSize = calcHeightWidth;
+			options.InSampleSize = inSampleSize;
 
 			// Decode bitmap with inSampleSize set
 			options.InJustDecodeBounds = false;
@@ -231,14 +223,12 @@ namespace ThermoView.Droid
 
 
 
-			var imgSource = ImageSource.FromStream (() => 
+			return ImageSource.FromStream (() => 
 				{
 					var stream = new MemoryStream(photoOutputStream.GetBuffer());
 					stream.Seek(0, SeekOrigin.Begin);
 					return stream;
 				});
-
-			return  imgSource;
 
 		
 		}

@@ -21,10 +21,7 @@ namespace ThermoView.Droid
             var path = Path.Combine(documentsPath, sqliteFilename);
 
             // Create the connection
-            var conn = new SQLite.SQLiteConnection(path, true);
-
-            // Return the database connection 
-            return conn;
+            return new SQLite.SQLiteConnection(path, true);
         }
 		#endregion
 	}
