@@ -26,11 +26,11 @@ namespace ThermoView.Controls
         /// </summary>
         private static void HandleCellSizePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var bindableObject = (ResizableGrid) bindable;
+            var grid = (ResizableGrid) bindable;
 
-            bindableObject.ChangeCellsSize((int) newValue);
+            grid.ChangeCellsSize((int) newValue);
 
-            bindableObject.GetCellCenters();
+            grid.GetCellCenters();
 
         }
 
